@@ -1,0 +1,96 @@
+using UnityEngine;
+
+public class CamaraZoom : MonoBehaviour {
+
+	public Camera player;
+	// Velocity of Rotation
+	public float rotateSpeed = 100f;
+	
+	
+	// Current field of view
+	private float yaw = 0.0f;
+	
+	// Index for storing current touch (i.e current finger on the screen)
+	private int currTouch = 0;
+	// Index for storing the position of touch we are watching to end so that we can detect the touch events :)
+	private int touch2Watch = 0;
+	// Inverts the zoom direction
+	public int invertPitch = 1;
+
+	void Start(){
+		yaw = player.fov;
+	}	
+
+	public virtual void OnNoTouches(){
+		return;
+	}
+
+	// Touch event
+	public virtual void OnTouchBegan(){
+		touch2Watch = currTouch;
+	}
+	
+	// Touch end event
+	public virtual void OnTouchEnded(){
+		
+	}
+
+	// We zoom the camera if we find a moved touch
+	public virtual void OnTouchMoved () {
+		yaw += Input.GetTouch(touch2Watch).deltaPosition.x * rotateSpeed * invertPitch * Time.deltaTime;
+				yaw=Mathf.Clamp(yaw,30,75);
+				player.fov=yaw;
+		Debug.Log (yaw);
+	}
+	
+	// Anywhere Touch event
+	public virtual void OnTouchBeganAnywhere(){
+	}
+	
+	// If we end touch
+	public virtual void OnTouchEndedAnywhere(){
+		if (currTouch == touch2Watch || Input.touches.Length <= 0) {
+			touch2Watch = 0x40;
+		}
+	}
+	
+	public virtual void OnTouchMovedAnywhere () {
+	}
+	
+	public virtual void OnTouchStayedAnywhere () {
+	}
+
+	
+
+	// Update is called once per frame
+	void Update () {
+		// Check Touches
+		CheckTouches();
+	}
+	
+	public void CheckTouches(){
+		if (Input.touches.Length <= 0) {
+			OnNoTouches();
+			return;
+		} 
+		
+		// Itterate through all the touches that we have.
+		for (int i= 0; i < Input.touchCount; i++){
+			// Set the current touch index :)
+			currTouch = i;
+			// If touch has began
+			if (Input.GetTouch(i).phase == TouchPhase.Began) {	
+				OnTouchBegan();
+			} 
+			// If ended
+			if (Input.GetTouch(i).phase == TouchPhase.Ended){
+				OnTouchEnded();
+				
+			} 
+			// If touch is moved
+			if (Input.GetTouch(i).phase == TouchPhase.Moved){	
+				OnTouchMoved();
+			} 
+		}
+	}
+}

@@ -1,0 +1,14 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Checks SKUs, completes results and supplies the Android public key.
+    /// </summary>
+    public interface IDefaultInAppPurchaseProcessor
+    {
+        void ProcessCompletedInAppPurchase(IInAppPurchaseResult result);
+
+        bool IsValidPurchase(string sku);
+
+        string AndroidPublicKey { get; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Completed purchase; FinishPurchase ends its handling.
+    /// </summary>
+    public interface IInAppPurchaseResult
+    {
+        string ProductId { get; }
+
+        void FinishPurchase();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EdgeTrigger: MonoBehaviour
+{
+	void OnTriggerEnter ()
+	{
+		Debug.Log ("OnTriggerEnter..");
+	}
+}
