@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+using System.Linq;
+using GameHost;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GameTests
+{
+    /// <summary>Starts the game in the Host with its own PlayerPrefs folder, as a new player.</summary>
+    public abstract class Play
+    {
+        protected readonly Host Host;
+
+        protected Play()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+            Engine.Printer = null;
+            Host = new Host();
+        }
+
+        protected void Start(string scene, params string[] actions)
+        {
+            Host.Start(scene);
+            Host.Run(actions);
+        }
+
+        protected static GameObject Find(string name) { return Host.Find(name, true); }
+        protected static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
+        protected static bool Printed(string line) { return Engine.Printed.Contains(line); }
+        protected static int Count(string line) { return Engine.Printed.Count(l => l == line); }
+    }
+}
