@@ -25,6 +25,7 @@ namespace GameHost
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>
         {
             { "intro", Intro },
+            { "ActionCheck", MainRoom },
         };
 
         static Transform canvas;

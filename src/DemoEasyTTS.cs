@@ -111,7 +111,12 @@ public class DemoEasyTTS : MonoBehaviour
 		XmlDocument xmlDoc = new XmlDocument();
 		xmlDoc.XmlResolver = null;
 		if (!error) {
-			xmlDoc.Load(objXmlTextReader);
+			try{
+				xmlDoc.Load(objXmlTextReader);
+			}
+			catch (Exception){
+				error = true;
+			}
 		}
 		Dictionary<string, string> result = new Dictionary<string, string>();
 

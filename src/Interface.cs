@@ -856,44 +856,42 @@ public class Interface : MonoBehaviour
         GetComponent<AudioSource>().PlayOneShot(Beep);//Beep
         TipoPeloCorto = 4;
         AjustaMelena();
-        // Saved under "Pelocorto", while Start and GuardaDatos use "TipoPeloCorto"; the hair style
-        // is reloaded only from the second key.
-        PlayerPrefs.SetInt("Pelocorto", TipoPeloCorto);
+        PlayerPrefs.SetInt("TipoPeloCorto", TipoPeloCorto);
     }
     public void BtnPeloFlequillo()
     {
         GetComponent<AudioSource>().PlayOneShot(Beep);//Beep
         TipoPeloCorto = 3;
         AjustaMelena();
-        PlayerPrefs.SetInt("Pelocorto", TipoPeloCorto);
+        PlayerPrefs.SetInt("TipoPeloCorto", TipoPeloCorto);
     }
     public void BtnPeloCasco()
     {
         GetComponent<AudioSource>().PlayOneShot(Beep);//Beep
         TipoPeloCorto = 3;
         AjustaMelena();
-        PlayerPrefs.SetInt("Pelocorto", TipoPeloCorto);
+        PlayerPrefs.SetInt("TipoPeloCorto", TipoPeloCorto);
     }
     public void BtnPeloCorto()
     {
         GetComponent<AudioSource>().PlayOneShot(Beep);//Beep
         TipoPeloCorto = 0;
         AjustaMelena();
-        PlayerPrefs.SetInt("Pelocorto", TipoPeloCorto);
+        PlayerPrefs.SetInt("TipoPeloCorto", TipoPeloCorto);
     }
     public void BtnPeloMedio()
     {
         GetComponent<AudioSource>().PlayOneShot(Beep);//Beep
         TipoPeloCorto = 2;
         AjustaMelena();
-        PlayerPrefs.SetInt("Pelocorto", TipoPeloCorto);
+        PlayerPrefs.SetInt("TipoPeloCorto", TipoPeloCorto);
     }
     public void BtnPeloLargo()
     {
         GetComponent<AudioSource>().PlayOneShot(Beep);//Beep
         TipoPeloCorto = 1;
         AjustaMelena();
-        PlayerPrefs.SetInt("Pelocorto", TipoPeloCorto);
+        PlayerPrefs.SetInt("TipoPeloCorto", TipoPeloCorto);
     }
 
     public void PulsaBotonPoses()

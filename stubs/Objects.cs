@@ -102,14 +102,14 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c)); }
         public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 
+        /// <summary>This object, then its active children depth first.</summary>
         public T GetComponentInChildren<T>()
         {
-            if (!activeInHierarchy) return default(T);
             T own = GetComponent<T>();
             if (own != null) return own;
             foreach (Transform child in transform.children)
             {
-                T found = child.gameObject.GetComponentInChildren<T>();
+                T found = child.gameObject.activeSelf ? child.gameObject.GetComponentInChildren<T>() : default(T);
                 if (found != null) return found;
             }
             return default(T);

@@ -28,6 +28,13 @@ namespace GameTests
             Host.Run(actions);
         }
 
+        /// <summary>From the first scene into the main room, with a name typed.</summary>
+        protected void EnterMainRoom(params string[] actions)
+        {
+            Start("intro", "type Nombretx Ana", "press BtnJugar", "wait 1");
+            Host.Run(actions);
+        }
+
         protected static GameObject Find(string name) { return Host.Find(name, true); }
         protected static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
         protected static bool Printed(string line) { return Engine.Printed.Contains(line); }
