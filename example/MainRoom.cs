@@ -58,9 +58,10 @@ namespace GameHost
             Sound(micro);
             Obj("MusicaFondo").AddComponent<AudioSource>().clip = new AudioClip { name = "musica" };
 
+            // No floor here: the toy and the dragon float where the scene puts them.
             GameObject toy = Obj("totoro", new Vector3(1.8f, 0.3f, 0));
             Add<totoro>(toy);
-            Add<Rigidbody>(toy);
+            Add<Rigidbody>(toy).useGravity = false;
             Collider<SphereCollider>(toy, 0.4f);
             Sound(toy);
             GameObject dragon = Obj("dragon", new Vector3(1.5f, 2f, 1));
