@@ -165,8 +165,8 @@ public class tienda1 : MonoBehaviour {
 			PlayerPrefs.SetInt ("Jeans",0);
 		}
 
-		if (!PlayerPrefs.HasKey("Motorciclesuit")){
-			PlayerPrefs.SetInt ("Motorciclesuit",0);
+		if (!PlayerPrefs.HasKey("Motorcyclesuit")){
+			PlayerPrefs.SetInt ("Motorcyclesuit",0);
 		}
 		
 		if (!PlayerPrefs.HasKey("Sujeblanco")){
