@@ -26,6 +26,9 @@ namespace GameHost
         {
             { "intro", Intro },
             { "ActionCheck", MainRoom },
+            { "cocina", Kitchen },
+            { "habitacion", Bedroom },
+            { "realidad", CameraRoom },
         };
 
         static Transform canvas;

@@ -68,6 +68,7 @@ namespace UnityEngine
             Random.generator = new System.Random(1);
             Purchasing.Store.payNext = false;
             global::AppLovin.Reset();
+            WebCamTexture.Cameras = new[] { "Camera 0", "Camera 1" };
             global::SpeechRecognizerManager.Reset();
         }
 

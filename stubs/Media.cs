@@ -200,7 +200,7 @@ namespace UnityEngine
     public class WebCamTexture : Texture
     {
         /// <summary>The device cameras the Host gives; two by default.</summary>
-        public static string[] Cameras = { "Camera 0", "Camera 1" };
+        public static string[] Cameras;
         public string deviceName = "";
         public bool isPlaying { get; private set; }
         public static WebCamDevice[] devices { get { return Cameras.Select(c => new WebCamDevice { name = c }).ToArray(); } }
