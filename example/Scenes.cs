@@ -29,6 +29,7 @@ namespace GameHost
             { "cocina", Kitchen },
             { "habitacion", Bedroom },
             { "realidad", CameraRoom },
+            { "juegoparejas", MemoryGame },
         };
 
         static Transform canvas;
