@@ -30,6 +30,7 @@ namespace GameHost
             { "habitacion", Bedroom },
             { "realidad", CameraRoom },
             { "juegoparejas", MemoryGame },
+            { "Locomotion", Training },
         };
 
         static Transform canvas;
