@@ -31,6 +31,8 @@ namespace GameHost
             { "realidad", CameraRoom },
             { "juegoparejas", MemoryGame },
             { "Locomotion", Training },
+            { "musical", DanceGame },
+            { "salabailechica", DanceShow },
         };
 
         static Transform canvas;

@@ -76,6 +76,12 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) { objects.Add(go); }
 
+        /// <summary>Takes an object out of the scene, as a prefab asset that Instantiate copies.</summary>
+        public static void MakePrefab(GameObject go)
+        {
+            foreach (GameObject g in Hierarchy(go)) objects.Remove(g);
+        }
+
         internal static void Added(Component c)
         {
             if (!building && c is MonoBehaviour mb && c.gameObject.activeInHierarchy) Awake(mb);
