@@ -33,6 +33,7 @@ namespace GameHost
             { "Locomotion", Training },
             { "musical", DanceGame },
             { "salabailechica", DanceShow },
+            { "Jumpgame", JumpGame },
         };
 
         static Transform canvas;
