@@ -34,6 +34,7 @@ namespace GameHost
             { "musical", DanceGame },
             { "salabailechica", DanceShow },
             { "Jumpgame", JumpGame },
+            { "criatura", PetRoom },
         };
 
         static Transform canvas;
