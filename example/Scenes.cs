@@ -35,6 +35,8 @@ namespace GameHost
             { "salabailechica", DanceShow },
             { "Jumpgame", JumpGame },
             { "criatura", PetRoom },
+            { "chatmain", ChatEntry },
+            { "plataforma", MapScreen },
         };
 
         static Transform canvas;
