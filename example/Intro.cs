@@ -13,7 +13,7 @@ namespace GameHost
             GameObject menuObject = Obj("menuini");
             AudioSource sound = Sound(menuObject);
             menuini menu = Add<menuini>(menuObject);
-            Add<controlmusica>(Obj("MusicaFondo")).gameObject.AddComponent<AudioSource>().clip = new AudioClip { name = "musica" };
+            Add<controlmusica>(Music("MusicaFondo"));
             Add<Menu>(Obj("publicidadadmob"));
 
             menu.Loading = Panel("Loading");

@@ -56,7 +56,7 @@ namespace GameHost
             GameObject micro = Obj("microgameobject");
             MicroControl microControl = Add<MicroControl>(micro);
             Sound(micro);
-            Obj("MusicaFondo").AddComponent<AudioSource>().clip = new AudioClip { name = "musica" };
+            Music("MusicaFondo");
 
             // No floor here: the toy and the dragon float where the scene puts them.
             GameObject toy = Obj("totoro", new Vector3(1.8f, 0.3f, 0));
@@ -120,16 +120,7 @@ namespace GameHost
             GameObject buy = Button("BtnCompra", (pressed, argument) => shop.BotonTiendaPulsado(pressed), shop.PTienda.transform);
             Label("Text", buy.transform);
 
-            foreach (string name in new[] { "BtnEstado", "BtnComida", "BtnSuenyo" })
-            {
-                GameObject status = Ui(name, buttons);
-                Add<Image>(status);
-                controlboton control = Add<controlboton>(status);
-                Add<Button>(status).onClick.AddListener((pressed, argument) => control.BotonPulsado());
-                Add<botonvibra>(status).enabled = false;
-                Sound(status);
-                Label("Text", status.transform);
-            }
+            StatusButtons(buttons, "BtnEstado", "BtnComida", "BtnSuenyo");
 
             Buttons(iface, buttons, "PulsaBotonPelo", "PulsaBotonPeloCorto", "PulsaBotonOjos", "PulsaBotonPaisaje", "PulsaBotonPoses",
                 "PulsaBotonAnima", "PulsaBotonGestos", "PulsaBotonHabla", "PulsaJuegos", "PulsaBotonTienda", "CambiaPiel", "Salir",

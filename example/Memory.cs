@@ -20,7 +20,7 @@ namespace GameHost
             manager.Fundido = Obj("Fundido");
             Add<GUITexture>(manager.Fundido);
             manager.ColorFunde = new Color(0, 0, 0, 1);
-            Obj("MusicaFondo").AddComponent<AudioSource>().clip = new AudioClip { name = "musica" };
+            Music("MusicaFondo");
             Collider<SphereCollider>(Obj("Fondo", new Vector3(0, -31, 0)), 30);
             for (int i = 0; i < 20; i++)
             {

@@ -32,16 +32,7 @@ namespace GameHost
             pet.InfoSuenio = Label("InfoSuenio");
             pet.DiasVidaInfo = Label("DiasVidaInfo");
             Add<ParticleSystem>(Obj("Particulas"));
-            foreach (string name in new[] { "BtnEstado", "BtnComida", "BtnBanyo", "BtnSuenyo" })
-            {
-                GameObject status = Ui(name);
-                Add<Image>(status);
-                controlboton control = Add<controlboton>(status);
-                Add<Button>(status).onClick.AddListener((pressed, argument) => control.BotonPulsado());
-                Add<botonvibra>(status).enabled = false;
-                Sound(status);
-                Label("Text", status.transform);
-            }
+            StatusButtons(null, "BtnEstado", "BtnComida", "BtnBanyo", "BtnSuenyo");
             bixoprincipal sleeper = Creature("criaturahabita", new Vector3(-3, 0, 3));
             sleeper.InfoSuenio = Label("SuenioHabita");
         }

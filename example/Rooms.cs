@@ -18,7 +18,7 @@ namespace GameHost
             GameObject ui = Obj("Interface");
             interfacecocina kitchen = Add<interfacecocina>(ui);
             Sound(ui);
-            Obj("Musica").AddComponent<AudioSource>().clip = new AudioClip { name = "musica" };
+            Music("Musica");
             kitchen.MonedasInfo = Label("MonedasInfo");
             kitchen.ComidaInfo = Label("ComidaInfo");
             Add<botonvibra>(kitchen.ComidaInfo.gameObject).enabled = false;
@@ -57,7 +57,7 @@ namespace GameHost
             GameObject ui = Obj("Interface");
             InterfaceHabitacion room = Add<InterfaceHabitacion>(ui);
             Sound(ui);
-            Obj("Musica").AddComponent<AudioSource>().clip = new AudioClip { name = "musica" };
+            Music("Musica");
             room.Chica = Obj("Chica");
             room.anim = Add<Animator>(room.Chica);
             room.Dragon = Obj("dragon", new Vector3(1.5f, 1, 1));

@@ -116,6 +116,29 @@ namespace GameHost
             return source;
         }
 
+        /// <summary>The scene's music object, whose clip the scripts play or mute.</summary>
+        static GameObject Music(string name)
+        {
+            GameObject go = Obj(name);
+            Sound(go, "musica");
+            return go;
+        }
+
+        /// <summary>Status buttons (controlboton) with their text, ring pulse and sound.</summary>
+        static void StatusButtons(Transform parent, params string[] names)
+        {
+            foreach (string name in names)
+            {
+                GameObject status = Ui(name, parent);
+                Add<Image>(status);
+                controlboton control = Add<controlboton>(status);
+                Add<Button>(status).onClick.AddListener((pressed, argument) => control.BotonPulsado());
+                Add<botonvibra>(status).enabled = false;
+                Sound(status);
+                Label("Text", status.transform);
+            }
+        }
+
         static T Collider<T>(GameObject go, float radius = 0.5f, bool trigger = false) where T : Collider, new()
         {
             T c = Add<T>(go);

@@ -49,7 +49,7 @@ namespace GameHost
             Add<pelota>(ball);
             Add<Rigidbody>(ball).useGravity = false;
             Collider<SphereCollider>(ball, 0.2f);
-            Obj("MusicaFondo").AddComponent<AudioSource>().clip = new AudioClip { name = "musica" };
+            Music("MusicaFondo");
 
             fighter.Mandos = Ui("Mandos");
             Add<Canvas>(fighter.Mandos);
