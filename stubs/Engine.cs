@@ -195,11 +195,6 @@ namespace UnityEngine
             invokes.Add(new Invocation { owner = owner, method = method, due = time + delay, repeat = repeat });
         }
 
-        internal static void CancelInvokes(MonoBehaviour owner, string method)
-        {
-            invokes.RemoveAll(i => i.owner == (Object)owner && (method == null || i.method == method));
-        }
-
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
         {
             var co = new Coroutine { routine = routine, owner = owner, methodName = name };

@@ -13,7 +13,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool mute;
-        public bool loop;
         public float pitch = 1f;
         public float volume = 1f;
         public bool isPlaying { get; private set; }
@@ -88,7 +87,6 @@ namespace UnityEngine
             states[layer] = stateName;
         }
 
-        public void Play(string stateName) { CrossFade(stateName, 0f, -1); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = State(layerIndex) }; }
         public string State(int layer) { return states.TryGetValue(layer, out string s) ? s : null; }
         public void SetBool(string name, bool value) { bools[name] = value; }

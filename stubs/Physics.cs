@@ -17,7 +17,6 @@ namespace UnityEngine
         public float mass = 1f;
 
         public void AddForce(float x, float y, float z, ForceMode mode) { AddForce(new Vector3(x, y, z), mode); }
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
@@ -50,8 +49,6 @@ namespace UnityEngine
     {
         public Collision(GameObject other) { gameObject = other; }
         public GameObject gameObject { get; private set; }
-        public Transform transform { get { return gameObject.transform; } }
-        public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
     }
 
     public struct RaycastHit
@@ -150,7 +147,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
@@ -159,7 +155,7 @@ namespace UnityEngine
     /// <summary>Input as the Host sets it for the next frame; "down" and "up" last one frame.</summary>
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         static bool mouseHeld, mouseDown, mouseUp;
 
         public static Vector3 mousePosition { get; set; }
@@ -171,7 +167,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 
@@ -187,8 +182,8 @@ namespace UnityEngine
             touches = new[] { new Touch { position = position, deltaPosition = delta, phase = phase } };
         }
 
-        public static void PressKey(KeyCode key) { down.Add(key); held.Add(key); }
-        public static void ReleaseKey(KeyCode key) { held.Remove(key); up.Add(key); }
+        public static void PressKey(KeyCode key) { down.Add(key); }
+        public static void ReleaseKey(KeyCode key) { up.Add(key); }
 
         internal static void EndFrame()
         {
@@ -200,7 +195,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            held.Clear(); down.Clear(); up.Clear();
+            down.Clear(); up.Clear();
             mouseHeld = mouseDown = mouseUp = false;
             mousePosition = Vector3.zero; acceleration = Vector3.zero; touches = new Touch[0];
         }

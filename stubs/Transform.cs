@@ -1,6 +1,5 @@
 // Stand-in for the game engine's Transform and RectTransform: parent and children, local and world
 // position, rotation and scale, Rotate, Translate, LookAt and child lookup.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -8,7 +7,7 @@ namespace UnityEngine
 {
     public enum Space { World, Self }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Transform parentTransform;
         internal List<Transform> children = new List<Transform>();
@@ -61,7 +60,6 @@ namespace UnityEngine
         public Transform root { get { return parentTransform ? parentTransform.root : this; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public Vector3 lossyScale
         {
