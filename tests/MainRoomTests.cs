@@ -40,7 +40,7 @@ namespace GameTests
             Assert.Equal(new[] { false, false, true }, room.Gafas.Select(g => g.activeSelf));
             Assert.Equal(new[] { 14 }, Enumerable.Range(0, 17).Where(i => room.Objetos[i].activeSelf));
             Assert.True(Shown("dragon") && !Shown("gatito"));
-            Assert.Equal(new[] { "40%", "20%", "30%" }, new[] { "BtnEstado", "BtnComida", "BtnSuenyo" }.Select(b => Find(b).GetComponentInChildren<UnityEngine.UI.Text>().text));
+            Assert.Equal(new[] { "40%", "20%", "30%" }, new[] { "BtnEstado", "BtnComida", "BtnSuenyo" }.Select(TextOf));
         }
 
         [Fact]

@@ -8,7 +8,6 @@ namespace GameTests
     public class NeedsTests : Play
     {
         static Interface Room { get { return Get<Interface>("Interface"); } }
-        static string Info(string button) { return Find(button).GetComponentInChildren<Text>().text; }
 
         [Fact]
         public void PettingRaisesMoodShowsHeartsAndCostsFood()
@@ -20,7 +19,7 @@ namespace GameTests
             Assert.Equal(Find("spine05").transform.position.y, Find("Corazones").transform.position.y, 1);
             Assert.Equal("Sonrie", Get<Animator>("unitychan").State(1));
             Assert.False(Get<ParticleSystem>("Corazones").enableEmission);
-            Assert.Equal("60%", Info("BtnEstado"));
+            Assert.Equal("60%", TextOf("BtnEstado"));
         }
 
         [Fact]
@@ -79,7 +78,7 @@ namespace GameTests
             Host.Run("send BtnEstado SetInfo 30");
             Assert.True(Printed("sound: SonidoVibra on BtnEstado"));
             Assert.True(Get<botonvibra>("BtnEstado").enabled);
-            Assert.Equal("30%", Info("BtnEstado"));
+            Assert.Equal("30%", TextOf("BtnEstado"));
             Host.Run("wait 2.1");
             Assert.False(Get<botonvibra>("BtnEstado").enabled);
             Host.Run("wait 2");

@@ -8,7 +8,6 @@ namespace GameTests
     public class PetTests : Play
     {
         static bixoprincipal Pet { get { return Get<bixoprincipal>("criatura"); } }
-        static string Info(string button) { return Find(button).GetComponentInChildren<Text>().text; }
         static Texture Coat { get { return Pet.Meshgato.materials[1].mainTexture; } }
 
         void StartWithGenes(params string[] actions)
@@ -28,7 +27,7 @@ namespace GameTests
             Assert.Same(Pet.Pieles[2], Pet.Meshgato.material.mainTexture);
             Assert.Equal(new Color(0.9f, 0.8f, 0.7f, 1), Pet.Meshgato.material.color);
             Assert.Equal(1.1f, Find("criatura").transform.localScale.x, 4);
-            Assert.Equal(new[] { "60%", "45%", "62%", "61%" }, new[] { "BtnEstado", "BtnComida", "BtnBanyo", "BtnSuenyo" }.Select(Info));
+            Assert.Equal(new[] { "60%", "45%", "62%", "61%" }, new[] { "BtnEstado", "BtnComida", "BtnBanyo", "BtnSuenyo" }.Select(TextOf));
             Assert.Equal("0", Get<Text>("DiasVidaInfo").text);
             Assert.True(PlayerPrefs.GetInt("Nacimiento") > 1700000000);
             Assert.True(Get<Animator>("criaturahabita").GetBool("Duerme"));
@@ -51,7 +50,7 @@ namespace GameTests
             PlayerPrefs.SetInt("Suciedad", 50);
             StartWithGenes("tap criatura 1");
             Assert.Equal(62, PlayerPrefs.GetInt("Estado"));
-            Assert.Equal("62%", Info("BtnEstado"));
+            Assert.Equal("62%", TextOf("BtnEstado"));
             Assert.True(Printed("sound: RuidoToca on criatura"));
             Assert.Equal(1.1f, Find("criatura").transform.localScale.x, 4);
             Assert.False(Get<ParticleSystem>("Particulas").enableEmission);
@@ -104,7 +103,7 @@ namespace GameTests
             Host.Run("send criatura RecibeMedicina");
             Assert.Equal(0, PlayerPrefs.GetInt("Enfermo"));
             Host.Run("send criatura RecibeMagia");
-            Assert.All(new[] { "BtnEstado", "BtnComida", "BtnBanyo", "BtnSuenyo" }, b => Assert.Equal("100%", Info(b)));
+            Assert.All(new[] { "BtnEstado", "BtnComida", "BtnBanyo", "BtnSuenyo" }, b => Assert.Equal("100%", TextOf(b)));
         }
 
         [Fact]
@@ -115,7 +114,7 @@ namespace GameTests
             StartWithGenes("send criatura BanioTotal");
             Assert.Same(Pet.textEnfermo, Coat);
             Host.Run("send criatura Salta", "tap criatura 1.5");
-            Assert.Equal("10%", Info("BtnEstado"));
+            Assert.Equal("10%", TextOf("BtnEstado"));
             Assert.Equal(0f, Find("criatura").transform.position.y);
             Assert.False(Printed("sound: RuidoSalta on criatura"));
             Assert.Equal(10, PlayerPrefs.GetInt("Estado"));

@@ -36,6 +36,8 @@ namespace GameTests
         }
 
         protected static GameObject Find(string name) { return Host.Find(name, true); }
+        /// <summary>The text an object shows: its own Text, else its first child's.</summary>
+        protected static string TextOf(string name) { return Find(name).GetComponentInChildren<UnityEngine.UI.Text>().text; }
         protected static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
         protected static bool Printed(string line) { return Engine.Printed.Contains(line); }
         protected static int Count(string line) { return Engine.Printed.Count(l => l == line); }

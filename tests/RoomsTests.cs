@@ -8,7 +8,6 @@ namespace GameTests
     public class RoomsTests : Play
     {
         static readonly string[] Foods = { "Leche", "Galletas", "Crema", "Donuts", "Cake", "Burguer", "Sandwich" };
-        static string Info(string food) { return Find(food).GetComponentInChildren<Text>().text; }
 
         [Fact]
         public void KitchenStartShowsCoinsFoodMusicAndOneOfEachFood()
@@ -20,7 +19,7 @@ namespace GameTests
             Assert.Equal("1000", Get<Text>("MonedasInfo").text);
             Assert.Equal("40", Get<Text>("ComidaInfo").text);
             Assert.False(Get<AudioSource>("Musica").mute);
-            Assert.All(Foods, f => Assert.Equal("1", Info(f)));
+            Assert.All(Foods, f => Assert.Equal("1", TextOf(f)));
         }
 
         [Fact]

@@ -8,7 +8,6 @@ namespace GameTests
     public class ShopTests : Play
     {
         static Interface Room { get { return Get<Interface>("Interface"); } }
-        static string Label(string button) { return Find(button).GetComponentInChildren<Text>().text; }
         static string Message { get { return Get<Text>("Mensaje").text; } }
 
         [Fact]
@@ -38,7 +37,7 @@ namespace GameTests
             Assert.Equal(88888888 - 3000 - 2000 - 25000, PlayerPrefs.GetInt("puntos"));
             Assert.Equal(5, PlayerPrefs.GetInt("Gafas"));
             Assert.Equal(1, PlayerPrefs.GetInt("Motorcyclesuit"));
-            Assert.Equal("Set", Label("12"));
+            Assert.Equal("Set", TextOf("12"));
             Assert.Equal((88888888 - 30000).ToString(), Get<Text>("PuntosTotales").text);
         }
 
@@ -48,7 +47,7 @@ namespace GameTests
             PlayerPrefs.SetInt("puntos", 500);
             EnterMainRoom("press PulsaBotonTienda true", "press 0");
             Assert.Equal(" need 2500", Message);
-            Assert.Equal("Buy", Label("0"));
+            Assert.Equal("Buy", TextOf("0"));
             PlayerPrefs.SetInt("puntos", 5000);
             PlayerPrefs.SetInt("Gafas", 1);
             Host.Run("press 0");
