@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -189,17 +188,7 @@ namespace GameHost
         /// <summary>One button a method of the target, named after the method, as the scene wires them.</summary>
         static void Buttons(Component target, Transform parent, params string[] methods)
         {
-            foreach (string method in methods) Button(method, (go, argument) => Call(target, method, argument), parent);
-        }
-
-        static void Call(Component target, string method, string argument)
-        {
-            MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .Where(x => x.Name == method).OrderBy(x => x.GetParameters().Length == (argument == null ? 0 : 1) ? 0 : 1).First();
-            object[] args = m.GetParameters().Select(p => argument == null ? (p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null)
-                : Convert.ChangeType(argument, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-            try { m.Invoke(target, args); }
-            catch (TargetInvocationException e) { Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
+            foreach (string method in methods) Button(method, (go, argument) => Engine.CallMessage(target, method, argument), parent);
         }
     }
 }

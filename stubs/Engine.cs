@@ -165,8 +165,9 @@ namespace UnityEngine
             Debug.LogError(e.GetType().Name + (where == null ? "" : " in " + where) + ": " + e.Message);
         }
 
-        /// <summary>A message: the method that takes the value's type, else one it converts to, else none.</summary>
-        internal static bool CallMessage(Component c, string name, object value)
+        /// <summary>A message, or a button's call, to one script: the method that takes the value's
+        /// type, else one it converts to (no value gives the parameter's default), else none.</summary>
+        public static bool CallMessage(Component c, string name, object value)
         {
             MethodInfo[] found = Methods(c.GetType(), name);
             if (found.Length == 0) return false;
@@ -179,7 +180,8 @@ namespace UnityEngine
             {
                 Type want = m.GetParameters()[0].ParameterType;
                 object arg = value;
-                if (arg != null && !want.IsInstanceOfType(arg))
+                if (arg == null && want.IsValueType) arg = Activator.CreateInstance(want);
+                else if (arg != null && !want.IsInstanceOfType(arg))
                 {
                     try { arg = want.IsEnum ? Enum.Parse(want, arg.ToString()) : Convert.ChangeType(arg, want, CultureInfo.InvariantCulture); }
                     catch (Exception e) { LogException(e); return true; }
