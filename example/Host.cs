@@ -98,7 +98,8 @@ namespace GameHost
                 case "gui": GUI.Click(rest); Engine.Frame(); break;
                 case "send":
                     GameObject target = Need(w[1]);
-                    if (target) target.SendMessage(w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
+                    if (PaidCalls.Contains(w[2])) Engine.Print("host: " + w[2] + " is called by the store when a purchase pays, not by send");
+                    else if (target) target.SendMessage(w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
                     Engine.Frame();
                     break;
                 case "hear": SpeechRecognizerManager.Hear(rest); Engine.Frame(); break;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
@@ -6,6 +7,9 @@ namespace GameHost
 {
     public partial class Host
     {
+        /// <summary>The methods wired to the store buttons' success: only a paid purchase calls them.</summary>
+        static readonly HashSet<string> PaidCalls = new HashSet<string> { "CompraPxRealizada", "CompraNoAdsRealizada" };
+
         /// <summary>The first scene: the menu, its panels, the music and the ad controller.</summary>
         static void Intro()
         {

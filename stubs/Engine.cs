@@ -156,7 +156,7 @@ namespace UnityEngine
         {
             try { return m.Invoke(target, args); }
             catch (TargetInvocationException e) { LogException(e.InnerException, m.DeclaringType.Name + "." + m.Name); }
-            catch (ArgumentException e) { LogException(e, m.DeclaringType.Name + "." + m.Name); }
+            catch (Exception e) when (e is ArgumentException || e is TargetParameterCountException) { LogException(e, m.DeclaringType.Name + "." + m.Name); }
             return null;
         }
 

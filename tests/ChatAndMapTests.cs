@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
@@ -40,8 +41,8 @@ namespace GameTests
         [Fact]
         public void ReturnButtonDarkensAndGoesBack()
         {
-            PlayerPrefs.SetInt("MuestraPubli", 0);
-            Start("intro", "load plataforma", "press CierraRule", "press Retorno");
+            Store.PayNextPurchase();
+            Start("intro", "press BtnTienda", "buy noads", "load plataforma", "press CierraRule", "press Retorno");
             Assert.False(Printed("ad: ShowInterstitial"));
             Assert.Equal("ActionCheck", Application.loadedLevelName);
         }

@@ -83,8 +83,8 @@ namespace GameTests
         [Fact]
         public void AdsOffReachNoAdCall()
         {
-            PlayerPrefs.SetInt("MuestraPubli", 0);
-            Start("intro", "wait 1.5", "press BtnChat");
+            Store.PayNextPurchase();
+            Start("intro", "press BtnTienda", "buy noads", "press CierraTienda", "wait 1.5", "press BtnChat");
             Assert.DoesNotContain(Engine.Printed, l => l == "ad: ShowAd banner" || l == "ad: ShowInterstitial");
             Assert.Equal("chatmain", Application.loadedLevelName);
         }
@@ -102,6 +102,16 @@ namespace GameTests
             Host.Run("buy noads");
             Assert.Equal(70000, PlayerPrefs.GetInt("puntos"));
             Assert.Equal(0, PlayerPrefs.GetInt("MuestraPubli"));
+        }
+
+        [Fact]
+        public void SendNeitherPaysNorStopsOnAWrongCall()
+        {
+            Start("intro", "send menuini CompraPxRealizada", "send menuini CompraNoAdsRealizada", "send menuini CompraFallo 50000px", "press BtnTienda");
+            Assert.Equal(0, PlayerPrefs.GetInt("puntos"));
+            Assert.Equal(1, PlayerPrefs.GetInt("MuestraPubli"));
+            Assert.Contains(Engine.Printed, l => l.StartsWith("error: TargetParameterCountException in menuini.CompraFallo"));
+            Assert.True(Find("PanelTienda").activeSelf);
         }
 
         [Fact]
