@@ -17,7 +17,7 @@ namespace GameHost
             GameObject menuObject = Obj("menuini");
             AudioSource sound = Sound(menuObject);
             menuini menu = Add<menuini>(menuObject);
-            Add<controlmusica>(Music("MusicaFondo"));
+            Add<controlmusica>(Music("MusicaFondo", false));
             Add<Menu>(Obj("publicidadadmob"));
 
             menu.Loading = Panel("Loading");

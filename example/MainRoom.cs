@@ -22,6 +22,14 @@ namespace GameHost
             return Enumerable.Range(0, count).Select(i => new AnimationClip { name = prefix + i }).ToArray();
         }
 
+        /// <summary>Objects the scene keeps hidden until a script shows them.</summary>
+        static GameObject[] Hidden(string name, int count)
+        {
+            GameObject[] hidden = Enumerable.Range(0, count).Select(i => Obj(name + i)).ToArray();
+            foreach (GameObject go in hidden) go.SetActive(false);
+            return hidden;
+        }
+
         /// <summary>The main room: the girl to dress and pet, her shop, her needs and the way to each game.</summary>
         static void MainRoom()
         {
@@ -67,7 +75,9 @@ namespace GameHost
             GameObject dragon = Obj("dragon", new Vector3(1.5f, 2f, 1));
             Add<IADragonpeq>(dragon).posdragon2 = Obj("posdragon2", new Vector3(-1.5f, 2.5f, 1)).transform;
             Add<Animation>(dragon);
-            Add<Rigidbody>(dragon).useGravity = false;
+            Rigidbody dragonBody = Add<Rigidbody>(dragon);
+            dragonBody.useGravity = false;
+            dragonBody.drag = 1;
             Collider<SphereCollider>(dragon, 0.4f);
 
             GameObject ui = Obj("Interface");
@@ -85,8 +95,8 @@ namespace GameHost
             iface.Corazones = Add<ParticleSystem>(Obj("Corazones"));
             iface.Objetos = new GameObject[17];
             iface.Pelucas = new GameObject[4];
-            iface.Gafas = new GameObject[3];
-            iface.Sombreros = new GameObject[4];
+            iface.Gafas = Hidden("Gafas", 3);
+            iface.Sombreros = Hidden("Sombreros", 4);
             iface.PaisajesObj = new GameObject[3];
             iface.ColorPelo = new Texture[5];
             iface.ColorIzq = new Texture[5];
@@ -124,7 +134,11 @@ namespace GameHost
 
             Buttons(iface, buttons, "PulsaBotonPelo", "PulsaBotonPeloCorto", "PulsaBotonOjos", "PulsaBotonPaisaje", "PulsaBotonPoses",
                 "PulsaBotonAnima", "PulsaBotonGestos", "PulsaBotonHabla", "PulsaJuegos", "PulsaBotonTienda", "CambiaPiel", "Salir",
-                "PulsaNoAds", "PulsaCompraPx", "RateApp", "SuenaBeep");
+                "RateApp", "SuenaBeep");
+            iface.BotonAds = Ui("BotonAds", buttons);
+            Buttons(iface, iface.BotonAds.transform, "PulsaNoAds", "PulsaCompraPx");
+            Button("CierraPelos", (pressed, argument) => iface.panelPelos.SetActive(false), iface.panelPelos.transform);
+            Button("CierraColores", (pressed, argument) => iface.PanelColores.SetActive(false), iface.PanelColores.transform);
             Buttons(iface, iface.panelPelos.transform, "BtnPeloElfo", "BtnPeloFlequillo", "BtnPeloCasco", "BtnPeloCorto", "BtnPeloMedio", "BtnPeloLargo");
             Buttons(iface, iface.PanelColores.transform, "CambiaColorPelo");
             Buttons(iface, iface.JuegosVis.transform, "CargaNivel", "CargaNivelMemory", "CargaNivelMusical", "CargaNivelDuerme", "CargaNivelCome",

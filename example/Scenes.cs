@@ -115,11 +115,13 @@ namespace GameHost
             return source;
         }
 
-        /// <summary>The scene's music object, whose clip the scripts play or mute.</summary>
-        static GameObject Music(string name)
+        /// <summary>The scene's music object, whose clip the scripts mute; it plays from the start
+        /// (the engine's play-on-awake) unless a script starts it.</summary>
+        static GameObject Music(string name, bool playOnAwake = true)
         {
             GameObject go = Obj(name);
-            Sound(go, "musica");
+            AudioSource source = Sound(go, "musica");
+            if (playOnAwake) source.Play();
             return go;
         }
 

@@ -15,6 +15,8 @@ namespace UnityEngine
         public bool useGravity = true;
         public bool isKinematic;
         public float mass = 1f;
+        /// <summary>Linear drag: the share of its velocity a body loses each second.</summary>
+        public float drag;
 
         public void AddForce(float x, float y, float z, ForceMode mode) { AddForce(new Vector3(x, y, z), mode); }
 
@@ -71,6 +73,7 @@ namespace UnityEngine
                 Rigidbody body = go.GetComponent<Rigidbody>();
                 if (!body || body.isKinematic) continue;
                 if (body.useGravity) body.velocity += gravity * dt;
+                body.velocity *= Math.Max(0f, 1f - body.drag * dt);
                 go.transform.position += body.velocity * dt;
             }
         }

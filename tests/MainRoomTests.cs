@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 namespace GameTests
@@ -36,7 +37,7 @@ namespace GameTests
             Assert.Equal("Eva", room.Nombre.text);
             Assert.Equal(new[] { false, true, false, false }, room.Pelucas.Select(p => p.activeSelf));
             Assert.Equal(new[] { false, false, true }, room.PaisajesObj.Select(p => p.activeSelf));
-            Assert.False(Get<AudioSource>("MusicaFondo").mute);
+            Assert.True(Get<AudioSource>("MusicaFondo").isPlaying && !Get<AudioSource>("MusicaFondo").mute);
             Assert.Equal(new[] { false, false, true }, room.Gafas.Select(g => g.activeSelf));
             Assert.Equal(new[] { 14 }, Enumerable.Range(0, 17).Where(i => room.Objetos[i].activeSelf));
             Assert.True(Shown("dragon") && !Shown("gatito"));
@@ -79,6 +80,42 @@ namespace GameTests
             Host.Run("press BtnPeloElfo");
             Assert.True(Room.Pelucas[0].activeSelf);
             Assert.Equal(0, PlayerPrefs.GetInt("TipoPeloCorto"));
+        }
+
+        [Fact]
+        public void GlassesAndHatsStayHiddenUntilBought()
+        {
+            EnterMainRoom();
+            Assert.DoesNotContain(Room.Gafas.Concat(Room.Sombreros), g => g.activeSelf);
+        }
+
+        [Fact]
+        public void HairPanelsCloseAndHerTapsComeBack()
+        {
+            EnterMainRoom("press PulsaBotonPelo", "tap chicacompleta");
+            Assert.False(Printed("log: chicacompleta"));
+            Host.Run("press CierraColores", "press PulsaBotonPeloCorto", "press CierraPelos", "tap chicacompleta");
+            Assert.False(Shown("PanelColores") || Shown("panelPelos"));
+            Assert.True(Printed("log: chicacompleta"));
+        }
+
+        [Fact]
+        public void PaidNoAdsHidesTheStoreButtons()
+        {
+            Store.PayNextPurchase();
+            Start("intro", "press BtnTienda", "buy noads", "press CierraTienda", "press BtnJugar", "wait 1", "press PulsaNoAds");
+            Assert.True(Printed("host: no button PulsaNoAds"));
+            Assert.False(Find("PulsaCompraPx").activeInHierarchy);
+        }
+
+        [Fact]
+        public void TheDragonPushedByATapComesBackWithinReach()
+        {
+            PlayerPrefs.SetInt("dragon", 3);
+            Start("ActionCheck", "tap dragon", "wait 5");
+            Assert.True(Get<Animation>("dragon").IsPlaying("sj001_wait"));
+            Host.Run("tap dragon");
+            Assert.True(Get<Animation>("dragon").IsPlaying("sj001_hurt"));
         }
 
         [Fact]

@@ -69,7 +69,7 @@ namespace GameTests
         public void TappingTheTableDoesNothing()
         {
             Start("juegoparejas", "tapat 540 960");
-            Assert.DoesNotContain(Engine.Printed, l => l.StartsWith("sound:"));
+            Assert.DoesNotContain(Engine.Printed.SkipWhile(l => l != "> tapat 540 960"), l => l.StartsWith("sound:"));
         }
 
         [Fact]
