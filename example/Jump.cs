@@ -14,7 +14,7 @@ namespace GameHost
         static void JumpGame()
         {
             MainCamera(new Vector3(0, 0, -15), 60);
-            GameObject creature = Obj("Bixo");
+            GameObject creature = Obj("Bixo", new Vector3(-3, 0, 0));
             creature.transform.localScale = new Vector3(4, 4, 4);
             SkinnedMeshRenderer skin = Add<SkinnedMeshRenderer>(creature);
             animabixojuego looks = Add<animabixojuego>(creature);

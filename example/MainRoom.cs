@@ -66,10 +66,11 @@ namespace GameHost
             Sound(micro);
             Music("MusicaFondo");
 
-            // No floor here: the toy and the dragon float where the scene puts them.
-            GameObject toy = Obj("totoro", new Vector3(1.8f, 0.3f, 0));
+            // The floor she stands on: a sphere so large that it is flat, its top at y 0 under the toy resting on it.
+            Collider<SphereCollider>(Obj("Suelo", new Vector3(1.8f, -1000, 0)), 1000);
+            GameObject toy = Obj("totoro", new Vector3(1.8f, 0.4f, 0));
             Add<totoro>(toy);
-            Add<Rigidbody>(toy).useGravity = false;
+            Add<Rigidbody>(toy);
             Collider<SphereCollider>(toy, 0.4f);
             Sound(toy);
             GameObject dragon = Obj("dragon", new Vector3(1.5f, 2f, 1));

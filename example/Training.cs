@@ -32,7 +32,7 @@ namespace GameHost
             Add<ZALVITIA.Rotator>(sword);
             for (int i = 1; i <= 2; i++)
             {
-                GameObject zombie = Obj("Zombie" + i, new Vector3(i == 1 ? 1 : -5, 0, i == 1 ? 0 : 5));
+                GameObject zombie = Obj("Zombie" + i, new Vector3(i == 1 ? 1.2f : -5, 0, i == 1 ? 0 : 5));
                 zombie.tag = "Enemy";
                 Add<MueveZombie>(zombie);
                 Add<Animation>(zombie);

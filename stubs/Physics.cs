@@ -1,6 +1,7 @@
 // Stand-in for the game engine's physics, camera and input: Rigidbody moved by its velocity and
-// gravity each step, sphere colliders hit by Physics.Raycast, a pinhole Camera, and Input whose
-// state the Host sets (mouse, touches, keys, tilt).
+// gravity each step and slowed by its drag, sphere colliders that make one contact when they meet
+// (a body stops at a collider without a Rigidbody) and are hit by Physics.Raycast, a pinhole
+// Camera, and Input whose state the Host sets (mouse, touches, keys, tilt).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -76,6 +77,49 @@ namespace UnityEngine
                 body.velocity *= Math.Max(0f, 1f - body.drag * dt);
                 go.transform.position += body.velocity * dt;
             }
+            Collide();
+        }
+
+        /// <summary>Pairs of colliders touching after the last step.</summary>
+        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        /// <summary>Colliders of different objects, one of them with a Rigidbody, that come to touch make one
+        /// contact; a body that meets a collider without one, neither a trigger, stops moving into it.</summary>
+        static void Collide()
+        {
+            List<Collider> all = Engine.LiveObjects().Where(g => g.activeInHierarchy)
+                .SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+            Rigidbody[] bodies = all.Select(c => c.gameObject.GetComponent<Rigidbody>()).ToArray();
+            var now = new HashSet<(Collider, Collider)>();
+            var met = new List<(Collider, Collider)>();
+            for (int i = 0; i < all.Count; i++)
+                for (int j = i + 1; j < all.Count; j++)
+                {
+                    Collider a = all[i], b = all[j];
+                    if ((!bodies[i] && !bodies[j]) || a.transform.root == b.transform.root) continue;
+                    float reach = Radius(a) + Radius(b);
+                    if ((a.transform.position - b.transform.position).magnitude > reach + 1e-3f) continue;
+                    if (!a.isTrigger && !b.isTrigger && (!bodies[i] || !bodies[j]))
+                    {
+                        Collider moving = bodies[i] ? a : b, fixedOne = bodies[i] ? b : a;
+                        Rigidbody body = bodies[i] ?? bodies[j];
+                        Vector3 normal = (moving.transform.position - fixedOne.transform.position).normalized;
+                        moving.transform.position = fixedOne.transform.position + normal * reach;
+                        float into = Vector3.Dot(body.velocity, normal);
+                        if (into < 0) body.velocity -= normal * into;
+                    }
+                    now.Add((a, b));
+                    if (!touching.Contains((a, b))) met.Add((a, b));
+                }
+            touching = now;
+            foreach (var (a, b) in met) Engine.Contact(a.gameObject, b.gameObject);
+        }
+
+        /// <summary>Radius times the largest scale.</summary>
+        static float Radius(Collider c)
+        {
+            Vector3 s = c.transform.lossyScale;
+            return c.radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
         }
 
         /// <summary>The nearest active collider along the ray within the distance.</summary>
@@ -86,8 +130,7 @@ namespace UnityEngine
             foreach (GameObject go in Engine.LiveObjects().Where(g => g.activeInHierarchy))
                 foreach (Collider c in go.components.OfType<Collider>().Where(c => c.enabled))
                 {
-                    Vector3 s = go.transform.lossyScale;
-                    float r = c.radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
+                    float r = Radius(c);
                     Vector3 toCentre = go.transform.position - ray.origin;
                     float along = Vector3.Dot(toCentre, ray.direction);
                     float d2 = toCentre.sqrMagnitude - along * along;

@@ -84,8 +84,8 @@ namespace GameTests
         [Fact]
         public void LandingOnAPlatformJumpsAndTheFallOpensTheFins()
         {
-            StartWithGenes("touch Bixo Plataforma1");
-            Assert.True(Printed("sound: Salta on Bixo"));
+            StartWithGenes("wait 0.5");
+            Assert.True(Printed("log: Plataforma1") && Printed("sound: Salta on Bixo"));
             Assert.Equal("SaltaGame", Get<Animator>("Bixo").State(0));
             Assert.True(Get<Rigidbody>("Bixo").velocity.y > 0);
             Host.Run("wait 1.5");
@@ -99,8 +99,8 @@ namespace GameTests
         public void TiltMovesItSidewaysWithinSix()
         {
             StartWithGenes("tilt 1", "wait 0.5");
-            Assert.Equal(2.6f, Part("Bixo").position.x, 2);
-            Host.Run("wait 1");
+            Assert.Equal(-0.4f, Part("Bixo").position.x, 2);
+            Host.Run("wait 1.5");
             Assert.Equal(6f, Part("Bixo").position.x);
             Host.Run("tilt -1", "wait 5");
             Assert.Equal(-6f, Part("Bixo").position.x);

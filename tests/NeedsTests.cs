@@ -32,15 +32,16 @@ namespace GameTests
         }
 
         [Fact]
-        public void TotoroJumpsWhenTappedAndComesBackAfterFalling()
+        public void TotoroJumpsWhenTappedThenFallsBackWithABumpAndRests()
         {
             EnterMainRoom("tap totoro");
             Assert.True(Get<Rigidbody>("totoro").velocity.y > 0);
-            Host.Run("wait 0.5");
+            int bumps = Count("sound: golpe on totoro");
+            Host.Run("wait 0.1");
             Assert.True(Find("totoro").transform.position.y > 0.5f);
-            Find("totoro").transform.position = new Vector3(0, -1.1f, 0);
-            Host.Run("wait 0.02");
-            Assert.Equal(new Vector3(1.8f, 0.3f, 0), Find("totoro").transform.position);
+            Host.Run("wait 1");
+            Assert.Equal(bumps + 1, Count("sound: golpe on totoro"));
+            Assert.Equal(0.4f, Find("totoro").transform.position.y, 3);
         }
 
         [Fact]
