@@ -27,7 +27,10 @@ namespace GameHost
                 GameObject card = Obj("Ficha" + (i + 1), new Vector3(-2.4f + 1.6f * (i % 4), 0, -4 + 2 * (i / 4)));
                 Add<ficha>(card);
                 Collider<SphereCollider>(card);
-                Add<Renderer>(Obj("Plane", Vector3.zero, card.transform));
+                // The face lies on the card's side that turns up: a tap on an open card reaches the face.
+                GameObject face = Obj("Plane", new Vector3(0, 0.1f, 0), card.transform);
+                Add<Renderer>(face);
+                Collider<SphereCollider>(face);
             }
         }
     }

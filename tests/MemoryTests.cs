@@ -66,6 +66,15 @@ namespace GameTests
         }
 
         [Fact]
+        public void ASecondTapOnAnOpenCardNeitherScoresNorTurnsIt()
+        {
+            Start("juegoparejas", "tap Ficha3", "wait 0.1", "tap Ficha3", "wait 2");
+            Assert.False(Printed("log: Pareja"));
+            Assert.Equal(0, Score);
+            Assert.True(FaceUp(3));
+        }
+
+        [Fact]
         public void TappingTheTableDoesNothing()
         {
             Start("juegoparejas", "tapat 540 960");
