@@ -33,6 +33,7 @@ namespace GameHost
             pet.DiasVidaInfo = Label("DiasVidaInfo");
             Add<ParticleSystem>(Obj("Particulas"));
             StatusButtons(null, "BtnEstado", "BtnComida", "BtnBanyo", "BtnSuenyo");
+            Buttons(pet, null, "BanioTotal", "RecibeMedicina", "RecibeMagia", "GrabaEnNube");
             bixoprincipal sleeper = Creature("criaturahabita", new Vector3(-3, 0, 3));
             sleeper.InfoSuenio = Label("SuenioHabita");
         }

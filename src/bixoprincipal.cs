@@ -447,12 +447,9 @@ public class bixoprincipal : MonoBehaviour {
 			else AbriendoBaul = false;
 		}
 
-		// Runs once on the first frame and reloads the stored needs, overwriting the day-away
-		// penalties applied in Start.
 		if (!BotonesOk)
 		{
 			ActualizaBotones();
-			CargaEstados();
 			BotonesOk = true;
 		}
 		

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -36,12 +38,14 @@ namespace GameTests
         }
 
         [Fact]
-        public void AnAgeInDaysComesFromTheBirth()
+        public void TheAgeComesFromTheBirthAndADayAwayLeavesItHungryDirtyAndLessHappy()
         {
-            PlayerPrefs.SetInt("Nacimiento", (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 3 * 86400 - 60);
-            PlayerPrefs.SetInt("DiasVida", 3);
-            StartWithGenes();
-            Assert.Equal("3", Get<Text>("DiasVidaInfo").text);
+            PlayerPrefs.SetInt("Nacimiento", (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 5 * 86400 - 60);
+            foreach (var (key, value) in new[] { ("DiasVida", 4), ("Estado", 40), ("Comida", 95), ("Suciedad", 95) })
+                PlayerPrefs.SetInt(key, value);
+            StartWithGenes("tap criatura 0.1");
+            Assert.Equal("5", Get<Text>("DiasVidaInfo").text);
+            Assert.Equal(new[] { "70%", "50%", "19%" }, new[] { "BtnEstado", "BtnComida", "BtnBanyo" }.Select(TextOf));
         }
 
         [Fact]
@@ -55,9 +59,18 @@ namespace GameTests
             Assert.Equal(1.1f, Find("criatura").transform.localScale.x, 4);
             Assert.False(Get<ParticleSystem>("Particulas").enableEmission);
             Assert.False(Get<Animator>("criatura").GetBool("Trepa"));
-            Host.Run("send criatura GrabaEnNube");
+        }
+
+        [Fact]
+        public void TheUploadStoresThePetOnTheServer()
+        {
+            string stored = Path.Combine(ServerData, SystemInfo.deviceUniqueIdentifier + ".txt");
+            File.Delete(stored);
+            PlayerPrefs.SetInt("Suciedad", 50);
+            StartWithGenes("tap criatura 1", "press GrabaEnNube");
             Assert.Equal(48, PlayerPrefs.GetInt("Suciedad"));
-            Assert.Contains(Engine.Printed, l => l.StartsWith("log: Resultado de la consulta web:"));
+            Assert.True(Printed("log: Resultado de la consulta web: grabado"));
+            Assert.Subset(new HashSet<string>(File.ReadAllLines(stored)), new HashSet<string> { "estado=62", "suciedad=48", "comida=63", "aspecto=110", "forma=1" });
         }
 
         [Fact]
@@ -96,13 +109,13 @@ namespace GameTests
         public void BathsAddSicknessByGenesMedicineTakesFiftyAndMagicFillsAll()
         {
             PlayerPrefs.SetInt("Suciedad", 10);
-            StartWithGenes("send criatura BanioTotal");
+            StartWithGenes("press BanioTotal");
             Assert.Equal(2, PlayerPrefs.GetInt("Enfermo"));
             Assert.Equal(100, PlayerPrefs.GetInt("Suciedad"));
             Assert.Same(Pet.textLimpio, Coat);
-            Host.Run("send criatura RecibeMedicina");
+            Host.Run("press RecibeMedicina");
             Assert.Equal(0, PlayerPrefs.GetInt("Enfermo"));
-            Host.Run("send criatura RecibeMagia");
+            Host.Run("press RecibeMagia");
             Assert.All(new[] { "BtnEstado", "BtnComida", "BtnBanyo", "BtnSuenyo" }, b => Assert.Equal("100%", TextOf(b)));
         }
 
@@ -111,7 +124,7 @@ namespace GameTests
         {
             PlayerPrefs.SetInt("Enfermo", 99);
             PlayerPrefs.SetInt("Estado", 50);
-            StartWithGenes("send criatura BanioTotal");
+            StartWithGenes("press BanioTotal");
             Assert.Same(Pet.textEnfermo, Coat);
             Host.Run("send criatura Salta", "tap criatura 1.5");
             Assert.Equal("10%", TextOf("BtnEstado"));

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using GameHost;
 using UnityEngine;
 using Xunit;
@@ -13,6 +16,16 @@ namespace GameTests
     public abstract class Play
     {
         protected readonly Host Host;
+        /// <summary>The data folder of the game's server stand-in, reached through the standard proxy setting.</summary>
+        protected static readonly string ServerData = Path.Combine(Path.GetTempPath(), "game-test-server");
+
+        static Play()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Environment.SetEnvironmentVariable("http_proxy", "http://localhost:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+            new Thread(() => GameServer.Program.Serve(listener, ServerData)) { IsBackground = true }.Start();
+        }
 
         protected Play()
         {
