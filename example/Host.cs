@@ -54,7 +54,18 @@ namespace GameHost
         /// <summary>An active object by name; with all, a hidden one too.</summary>
         public static GameObject Find(string name, bool all = false)
         {
-            return Engine.LiveObjects().FirstOrDefault(g => g.name == name && (all || g.activeInHierarchy));
+            return Engine.LiveObjects().FirstOrDefault(g => g.name == name && (all || Visible(g)));
+        }
+
+        /// <summary>Active and under no disabled Canvas, which hides its objects.</summary>
+        static bool Visible(GameObject go)
+        {
+            for (Transform t = go.transform; t != null; t = t.parent)
+            {
+                Canvas canvas = t.gameObject.GetComponent<Canvas>();
+                if (canvas && !canvas.enabled) return false;
+            }
+            return go.activeInHierarchy;
         }
 
         /// <summary>Takes one action and runs the frames it needs.</summary>
@@ -128,7 +139,7 @@ namespace GameHost
 
         void Press(string name, string argument)
         {
-            Button button = Engine.LiveObjects().Where(g => g.name == name && g.activeInHierarchy)
+            Button button = Engine.LiveObjects().Where(g => g.name == name && Visible(g))
                 .Select(g => g.GetComponent<Button>()).FirstOrDefault(x => x);
             if (button) button.onClick.Invoke(button.gameObject, argument);
             else Engine.Print("host: no button " + name);
@@ -190,12 +201,15 @@ namespace GameHost
             Engine.Frame();
         }
 
-        /// <summary>Prints the active objects with their texts, states and positions, and the GUI.</summary>
+        /// <summary>Prints the visible objects with their texts, states, positions and looks, and the GUI.</summary>
         static void Show()
         {
-            foreach (GameObject go in Engine.LiveObjects().Where(g => g.activeInHierarchy))
+            foreach (GameObject go in Engine.LiveObjects().Where(Visible))
             {
-                var parts = new List<string> { go.name + " " + go.transform.position };
+                Transform tr = go.transform;
+                var parts = new List<string> { go.name + " " + tr.position };
+                if (tr.localRotation != Quaternion.identity) parts.Add("rotation " + tr.localEulerAngles);
+                if ((tr.localScale - Vector3.one).sqrMagnitude > 1e-6f) parts.Add("scale " + tr.localScale);
                 foreach (Component c in go.GetComponents<Component>())
                 {
                     if (c is Text t && t.enabled) parts.Add("text \"" + t.text + "\"");
@@ -203,6 +217,13 @@ namespace GameHost
                     if (c is Toggle tg) parts.Add("toggle " + (tg.isOn ? "on" : "off"));
                     if (c is Animator an && an.ToString().Length > 0) parts.Add("animator " + an);
                     if (c is Animation am && am.isPlaying) parts.Add("animation " + am.playing);
+                    if (c is Renderer r) parts.Add("renderer " + (r.enabled ? "on" : "off") + (r is SkinnedMeshRenderer sk && sk.sharedMesh ? " mesh " + sk.sharedMesh.name : "")
+                        + string.Concat(r.materials.Select(m => " [" + (m.mainTexture ? m.mainTexture.name + " " : "") + m.color + "]")));
+                    if (c is Image im) parts.Add("image " + (im.enabled ? "on " : "off ") + im.color);
+                    if (c is Light l) parts.Add("light " + (l.enabled ? "on " : "off ") + l.color + " intensity " + l.intensity);
+                    if (c is ParticleSystem ps) parts.Add("emission " + (ps.enableEmission ? "on" : "off"));
+                    if (c is AudioSource au) parts.Add("audio " + (au.clip ? au.clip.name : "(none)") + (au.isPlaying ? " playing" : "") + (au.mute ? " muted" : "") + " volume " + au.volume);
+                    if (c is Camera cam) parts.Add("field of view " + cam.fieldOfView);
                 }
                 Engine.Print("show: " + string.Join(", ", parts));
             }

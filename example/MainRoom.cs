@@ -53,6 +53,8 @@ namespace GameHost
             Add<RandomWind>(chan);
             Add<SpringCollider>(Obj("SpringCollider", new Vector3(0, 1.4f, 0), chan.transform));
             Collider<SphereCollider>(Obj("spine05", new Vector3(0, 1f, 0), chan.transform), 0.3f);
+            Renderer body = Part("Cuerpo", Vector3.zero, chan.transform), hair = Part("Pelo", new Vector3(0, 1.5f, 0), chan.transform);
+            Renderer eyes = Part("Ojos", new Vector3(0, 1.4f, 0.1f), chan.transform);
 
             GameObject manga = Obj("chicamanga", new Vector3(-1.8f, 0, 0));
             FaceAnimator(manga, new AnimationClip[0]);
@@ -90,6 +92,9 @@ namespace GameHost
             Sound(ui);
 
             iface.Xica = xica;
+            iface.Piel = body.material;
+            iface.Pelo = hair.material;
+            iface.OjoIzq = eyes.material;
             iface.dragon = dragon;
             iface.totoro = toy;
             iface.gatito = Obj("gatito", new Vector3(-1, 0, -1));

@@ -84,6 +84,8 @@ namespace GameTests
             Assert.Equal(600, PlayerPrefs.GetInt("puntos"));
             Assert.False(Find("Mandos").GetComponent<Canvas>().enabled);
             Host.Run("press Ataca1", "touch EspadaPlayer Zombie1", "wait 1");
+            Assert.True(Printed("host: no button Ataca1"));
+            Assert.NotEqual("ATTACK00", Get<Animator>("unitychan").State(0));
             Assert.Equal(600, PlayerPrefs.GetInt("puntos"));
         }
 
