@@ -40,13 +40,12 @@ namespace GameHost
 
         static Transform canvas;
 
-        static bool Build(string name)
+        static void Build(string name)
         {
             var before = new HashSet<GameObject>(Engine.LiveObjects());
             canvas = null;
             if (scenes.TryGetValue(name, out Action build)) build();
             FillPlaceholders(before);
-            return true;
         }
 
         static void FillPlaceholders(HashSet<GameObject> before)
@@ -163,11 +162,9 @@ namespace GameHost
             return go;
         }
 
-        static Text Label(string name, Transform parent = null, string text = "")
+        static Text Label(string name, Transform parent = null)
         {
-            Text t = Add<Text>(Ui(name, parent));
-            t.text = text;
-            return t;
+            return Add<Text>(Ui(name, parent));
         }
 
         static GameObject Panel(string name, bool active = true, Transform parent = null)

@@ -17,8 +17,8 @@ namespace UnityEngine
         /// <summary>Seconds of game time a frame takes at time scale 1.</summary>
         public const float Step = 0.02f;
 
-        /// <summary>Builds the named scene's objects; false when it knows no such scene.</summary>
-        public static Func<string, bool> SceneBuilder;
+        /// <summary>Builds the named scene's objects.</summary>
+        public static Action<string> SceneBuilder;
         /// <summary>The scenes in build order; index 0 is the first scene.</summary>
         public static string[] BuildList = new string[0];
         /// <summary>Every line the engine prints: logs, errors, sounds, speech, addresses, scenes.</summary>
@@ -221,10 +221,10 @@ namespace UnityEngine
                 if (co.done || !co.routine.MoveNext()) { co.done = true; coroutines.Remove(co); return; }
             }
             catch (Exception e) { LogException(e, co.owner.GetType().Name + " coroutine"); co.done = true; coroutines.Remove(co); return; }
-            co.waitUntil = Until(co.owner, co.routine.Current);
+            co.waitUntil = Until(co.routine.Current);
         }
 
-        static Func<bool> Until(MonoBehaviour owner, object yielded)
+        static Func<bool> Until(object yielded)
         {
             int frame = FrameCount;
             switch (yielded)
@@ -232,34 +232,21 @@ namespace UnityEngine
                 case WaitForSeconds w:
                     double until = time + w.seconds;
                     return () => time >= until - 1e-4;
-                case AsyncOperation op:
-                    return () => op.isDone;
-                case Coroutine inner:
-                    return () => inner.done;
-                case IEnumerator nested:
-                    Coroutine started = StartCoroutine(owner, nested, null);
-                    return () => started.done;
                 default:
                     return () => FrameCount > frame;
             }
         }
 
+        /// <summary>A copy of an object with its components and children.</summary>
         internal static Object Clone(Object original)
         {
-            if (original is GameObject go)
-            {
-                var map = new Dictionary<Object, Object>();
-                GameObject copy = CloneTree(go, null, map);
-                copy.name = go.name + "(Clone)";
-                foreach (Component c in map.Values.OfType<Component>().ToList()) Remap(c, map);
-                if (!building && copy.activeInHierarchy) Activated(copy);
-                return copy;
-            }
-            if (original is Component comp) return ((GameObject)Clone(comp.gameObject)).GetComponent(comp.GetType());
-            var asset = (Object)Activator.CreateInstance(original.GetType());
-            foreach (FieldInfo f in Fields(original.GetType())) f.SetValue(asset, f.GetValue(original));
-            asset.name = original.name + "(Clone)";
-            return asset;
+            var go = (GameObject)original;
+            var map = new Dictionary<Object, Object>();
+            GameObject copy = CloneTree(go, null, map);
+            copy.name = go.name + "(Clone)";
+            foreach (Component c in map.Values.OfType<Component>().ToList()) Remap(c, map);
+            if (!building && copy.activeInHierarchy) Activated(copy);
+            return copy;
         }
 
         static GameObject CloneTree(GameObject go, Transform parent, Dictionary<Object, Object> map)

@@ -24,7 +24,6 @@ namespace UnityEngine
         }
 
         public void PlayOneShot(AudioClip shot) { Sound(shot); }
-        public void PlayOneShot(AudioClip shot, float volumeScale) { Sound(shot); }
 
         public void Play()
         {

@@ -34,7 +34,6 @@ namespace UnityEngine
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
-        public static Object Instantiate(Object original) { return Engine.Clone(original); }
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
 
@@ -96,7 +95,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-        public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c)); }
         public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 
         /// <summary>This object, then its active children depth first.</summary>
@@ -129,13 +127,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            if (name.Contains("/"))
-            {
-                string[] parts = name.Trim('/').Split('/');
-                GameObject top = Find(parts[0]);
-                Transform t = top ? top.transform.Find(string.Join("/", parts.Skip(1))) : null;
-                return t && t.gameObject.activeInHierarchy ? t.gameObject : null;
-            }
             return Engine.LiveObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy && !g.dying);
         }
     }
@@ -147,12 +138,10 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public Component GetComponent(string type) { return gameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
     }
 
@@ -175,9 +164,7 @@ namespace UnityEngine
         internal bool done;
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }

@@ -8,14 +8,12 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force, Impulse }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
         public bool useGravity = true;
-        public bool isKinematic;
-        public float mass = 1f;
         /// <summary>Linear drag: the share of its velocity a body loses each second.</summary>
         public float drag;
 
@@ -23,13 +21,7 @@ namespace UnityEngine
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += force * (Engine.Step / mass); break;
-                case ForceMode.Acceleration: velocity += force * Engine.Step; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                default: velocity += force; break;
-            }
+            velocity += mode == ForceMode.Force ? force * Engine.Step : force;
         }
     }
 
@@ -72,7 +64,7 @@ namespace UnityEngine
             foreach (GameObject go in Engine.LiveObjects().Where(g => g.activeInHierarchy))
             {
                 Rigidbody body = go.GetComponent<Rigidbody>();
-                if (!body || body.isKinematic) continue;
+                if (!body) continue;
                 if (body.useGravity) body.velocity += gravity * dt;
                 body.velocity *= Math.Max(0f, 1f - body.drag * dt);
                 go.transform.position += body.velocity * dt;

@@ -71,7 +71,7 @@ namespace UnityEngine
         }
     }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal string scene;
         public float progress { get; internal set; }
@@ -163,14 +163,13 @@ namespace UnityEngine
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         public string text { get; private set; } = "";
-        public string error { get; private set; }
         public bool isDone { get { return true; } }
 
         /// <summary>Does the HTTP GET at once; a server that can't be reached gives an error and empty text.</summary>
         public WWW(string url)
         {
             try { text = client.GetStringAsync(url).GetAwaiter().GetResult(); }
-            catch (Exception e) { error = e.Message; Debug.LogWarning("WWW error: " + e.Message); }
+            catch (Exception e) { Debug.LogWarning("WWW error: " + e.Message); }
         }
 
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }

@@ -5,8 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     public class Transform : Component
     {
         Transform parentTransform;
@@ -58,7 +56,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parentTransform ? parentTransform.root : this; } }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
         public Vector3 lossyScale
@@ -91,23 +88,11 @@ namespace UnityEngine
             return new Vector3(local.x / s.x, local.y / s.y, local.z / s.z);
         }
 
-        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) localRotation = localRot * q;
-            else rotation = q * rotation;
-        }
-
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.Self ? rotation * translation : translation;
-        }
+        /// <summary>Turns and moves in the object's own axes.</summary>
+        public void Rotate(Vector3 eulers) { localRotation = localRot * Quaternion.Euler(eulers); }
+        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+        public void Translate(Vector3 translation) { position += rotation * translation; }
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up); }

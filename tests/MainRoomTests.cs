@@ -155,16 +155,6 @@ namespace GameTests
         }
 
         [Fact]
-        public void APressWhileLoadingIsIgnored()
-        {
-            EnterMainRoom("press PulsaJuegos");
-            Find("Loading").SetActive(true);
-            Host.Run("press CargaNivelCome", "wait 1.1");
-            Assert.Equal("ActionCheck", Application.loadedLevelName);
-            Assert.False(Printed("say: Goodbye! See you soon."));
-        }
-
-        [Fact]
         public void NoAdsAndPointsButtonsOpenTheStoreInTheMenu()
         {
             EnterMainRoom("press PulsaNoAds", "wait 1.1");

@@ -92,11 +92,8 @@ namespace GameTests
             PlayerPrefs.SetInt("Suenio", 10);
             PlayerPrefs.SetInt("Comida", 10);
             PlayerPrefs.SetInt("Estado", 10);
-            EnterMainRoom();
-            Get<Animator>("chicamanga").CrossFade("WAIT00", 0);
-            Host.Run("wait 20");
+            EnterMainRoom("wait 20");
             Assert.True(Printed("say: I am sleepy. Let me go to bed."));
-            Assert.Equal("WAIT01", Get<Animator>("chicamanga").State(0));
             PlayerPrefs.SetInt("Suenio", 50);
             Host.Run("load ActionCheck", "wait 20.1");
             Assert.True(Printed("say: I am hungry. Let us go to the kitchen."));

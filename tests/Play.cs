@@ -13,9 +13,10 @@ using Xunit;
 namespace GameTests
 {
     /// <summary>Starts the game in the Host with its own PlayerPrefs folder, as a new player.</summary>
-    public abstract class Play
+    public abstract class Play : IDisposable
     {
         protected readonly Host Host;
+        readonly string dataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         /// <summary>The data folder of the game's server stand-in, reached through the standard proxy setting.</summary>
         protected static readonly string ServerData = Path.Combine(Path.GetTempPath(), "game-test-server");
 
@@ -29,10 +30,15 @@ namespace GameTests
 
         protected Play()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
             Engine.Printer = null;
             Host = new Host();
+        }
+
+        /// <summary>The test's data folder goes when it ends.</summary>
+        public void Dispose()
+        {
+            if (Directory.Exists(dataDir)) Directory.Delete(dataDir, true);
         }
 
         protected void Start(string scene, params string[] actions)

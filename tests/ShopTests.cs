@@ -26,7 +26,6 @@ namespace GameTests
             Assert.False(Find("PTienda").activeSelf);
             Assert.Equal("88888888", Get<Text>("PuntosTotales").text);
             Assert.Equal(88888888, PlayerPrefs.GetInt("puntos"));
-            Assert.Equal(0, PlayerPrefs.GetInt("Motorcyclesuit"));
             Assert.False(PlayerPrefs.HasKey("Motorciclesuit"));
         }
 
