@@ -109,16 +109,6 @@ namespace GameTests
         }
 
         [Fact]
-        public void TheDragonPushedByATapComesBackWithinReach()
-        {
-            PlayerPrefs.SetInt("dragon", 3);
-            Start("ActionCheck", "tap dragon", "wait 5");
-            Assert.True(Get<Animation>("dragon").IsPlaying("sj001_wait"));
-            Host.Run("tap dragon");
-            Assert.True(Get<Animation>("dragon").IsPlaying("sj001_hurt"));
-        }
-
-        [Fact]
         public void AnOutfitWornShowsItsOwnPieces()
         {
             PlayerPrefs.SetInt("Motorcyclesuit", 3);

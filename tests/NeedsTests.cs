@@ -45,7 +45,7 @@ namespace GameTests
         }
 
         [Fact]
-        public void TappedDragonIsHurtThenRunsThenWaits()
+        public void TappedDragonIsHurtThenRunsThenWaitsWithinReachOfTheNextTap()
         {
             PlayerPrefs.SetInt("dragon", 3);
             EnterMainRoom("wait 1", "tap dragon");
@@ -55,6 +55,8 @@ namespace GameTests
             Assert.True(Get<Animation>("dragon").IsPlaying("sj001_run"));
             Host.Run("wait 1.5");
             Assert.True(Get<Animation>("dragon").IsPlaying("sj001_wait"));
+            Host.Run("tap dragon");
+            Assert.True(Get<Animation>("dragon").IsPlaying("sj001_hurt"));
         }
 
         [Fact]
