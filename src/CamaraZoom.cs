@@ -12,7 +12,7 @@ public class CamaraZoom : MonoBehaviour {
 	
 	// Index for storing current touch (i.e current finger on the screen)
 	private int currTouch = 0;
-	// Index for storing the position of touch we are watching to end so that we can detect the touch events :)
+	// Finger id of the touch we are watching to end so that we can detect the touch events :)
 	private int touch2Watch = 0;
 	// Inverts the zoom direction
 	public int invertPitch = 1;
@@ -27,7 +27,7 @@ public class CamaraZoom : MonoBehaviour {
 
 	// Touch event
 	public virtual void OnTouchBegan(){
-		touch2Watch = currTouch;
+		touch2Watch = Input.GetTouch(currTouch).fingerId;
 	}
 	
 	// Touch end event
@@ -37,7 +37,8 @@ public class CamaraZoom : MonoBehaviour {
 
 	// We zoom the camera if we find a moved touch
 	public virtual void OnTouchMoved () {
-		yaw += Input.GetTouch(touch2Watch).deltaPosition.x * rotateSpeed * invertPitch * Time.deltaTime;
+		if (Input.GetTouch(currTouch).fingerId != touch2Watch) return;
+		yaw += Input.GetTouch(currTouch).deltaPosition.x * rotateSpeed * invertPitch * Time.deltaTime;
 				yaw=Mathf.Clamp(yaw,30,75);
 				player.fov=yaw;
 		Debug.Log (yaw);
@@ -49,7 +50,7 @@ public class CamaraZoom : MonoBehaviour {
 	
 	// If we end touch
 	public virtual void OnTouchEndedAnywhere(){
-		if (currTouch == touch2Watch || Input.touches.Length <= 0) {
+		if (Input.touches.Length <= 0 || Input.GetTouch(currTouch).fingerId == touch2Watch) {
 			touch2Watch = 0x40;
 		}
 	}

@@ -117,6 +117,7 @@ public class DemoEasyTTS : MonoBehaviour
 			catch (Exception){
 				error = true;
 			}
+			objXmlTextReader.Close();
 		}
 		Dictionary<string, string> result = new Dictionary<string, string>();
 
@@ -167,7 +168,7 @@ public class DemoEasyTTS : MonoBehaviour
 		Debug.Log (frase[cual]);
 	}
 	public void Habla2(string cual){
-		if(frase[cual]==null){return;}
+		if(!frase.ContainsKey(cual) || frase[cual]==null){return;}
 		GameObject.Find("unitychan").GetComponent<IdleChanger>().Habla();
 		EasyTTSUtil.SpeechAdd(frase[cual]);
 		Debug.Log (frase[cual]);

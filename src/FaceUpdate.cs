@@ -148,7 +148,7 @@ cual = 0;
 				ChangeFace(str);
 				break;
 			}else{
-				if(a <= animations.Length)
+				if(a < animations.Length - 1)
 					a++;
 				else{
 				//	AnimationClipを見つけらなかったら、表情を消す.

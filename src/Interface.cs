@@ -669,16 +669,18 @@ public class Interface : MonoBehaviour
 
     public void CargaNivelConecta()
     {
-        // Unlike the other loaders, this one does not check that publicidadadmob exists.
-        GameObject.Find("publicidadadmob").GetComponent("Menu").SendMessage("OcultaTodos");     //Ocultamos todos los banners
+        if (GameObject.Find("publicidadadmob"))
+            GameObject.Find("publicidadadmob").GetComponent("Menu").SendMessage("OcultaTodos");     //Ocultamos todos los banners
         GuardaDatos();
-        GameObject.Find("publicidadadmob").GetComponent("Menu").SendMessage("MuestraCompleto"); //Mostramos banner preciosa
+        if (GameObject.Find("publicidadadmob"))
+            GameObject.Find("publicidadadmob").GetComponent("Menu").SendMessage("MuestraCompleto"); //Mostramos banner preciosa
         LoadNivel("conectatres");
     }
 
     public void PulsaNoAds()        //Si no se ve publi pues que se muestre la tienda
     {
-        GameObject.Find("publicidadadmob").GetComponent("Menu").SendMessage("OcultaTodos");     //Ocultamos todos los banners
+        if (GameObject.Find("publicidadadmob"))
+            GameObject.Find("publicidadadmob").GetComponent("Menu").SendMessage("OcultaTodos");     //Ocultamos todos los banners
         // The flag is saved first so the intro scene can open the shop; Salir also saves and loads
         // "intro".
         PlayerPrefs.SetInt("AbreTienda", 1);
@@ -687,7 +689,8 @@ public class Interface : MonoBehaviour
 
     public void PulsaCompraPx()        //Si no se ve publi pues que se muestre la tienda
     {
-        GameObject.Find("publicidadadmob").GetComponent("Menu").SendMessage("OcultaTodos");     //Ocultamos todos los banners
+        if (GameObject.Find("publicidadadmob"))
+            GameObject.Find("publicidadadmob").GetComponent("Menu").SendMessage("OcultaTodos");     //Ocultamos todos los banners
         PlayerPrefs.SetInt("AbreTienda", 1);
         Salir();
     }
@@ -914,9 +917,9 @@ public class Interface : MonoBehaviour
 
     public void LoadNivel(string nivel)
     {
-        // An active Loading object means a load is already under way, so repeated presses are
-        // ignored.
-        if (Loading.activeSelf) return;
+        // An active Loading object or a started run (Corriendo) means a load is already under way,
+        // so repeated presses are ignored.
+        if (Loading.activeSelf || Corriendo > 0) return;
         GetComponent<AudioSource>().Stop();
         GetComponent<AudioSource>().pitch = 1.2f;
         GetComponent<DemoEasyTTS>().Habla2("adios");

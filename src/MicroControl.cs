@@ -36,8 +36,8 @@ public class MicroControl : MonoBehaviour {
 
             Tiempo = Time.time;
 
-            // Looping 5-second buffer, played straight back through aud.
-            aud.clip = Microphone.Start("Built-in Microphone", true, 5, AudioSettings.outputSampleRate);
+            // Looping 5-second buffer on the default microphone (null), played straight back through aud.
+            aud.clip = Microphone.Start(null, true, 5, AudioSettings.outputSampleRate);
             aud.Play();
             Grabando = true;
 
@@ -91,7 +91,7 @@ public class MicroControl : MonoBehaviour {
         float elapsed = Time.time - Tiempo;
 
 	    // The talk reaction fires once, 4 seconds in; bHablando stops it repeating.
-	    if (Microphone.IsRecording("Built-in Microphone") && elapsed > 4.0f && Tiempo > 0 && !bHablando)
+	    if (Microphone.IsRecording(null) && elapsed > 4.0f && Tiempo > 0 && !bHablando)
         {
             Hablando();
             bHablando = true;
@@ -109,7 +109,7 @@ public class MicroControl : MonoBehaviour {
             if (elapsed>7)
             {
                 aud.Stop();
-                Microphone.End("Built-in Microphone");
+                Microphone.End(null);
                 Grabando = false;
                 Tiempo = 0;
                 bHablando = false;

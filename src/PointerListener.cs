@@ -49,7 +49,7 @@ public class PointerListener : MonoBehaviour, IPointerDownHandler, IPointerUpHan
             v = v * porcentaje;
             transform.localScale = v;
 
-            if (v.x > 1)
+            if (v.x > Tamini.x)
             {
                 // Snaps back to the original scale and clears the flags, ending the animation.
                 transform.localScale = Tamini;

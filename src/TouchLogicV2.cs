@@ -26,8 +26,8 @@ public class TouchLogicV2 : MonoBehaviour {
 	
 	public virtual void OnTouchBegan()
 	{
-		// The touch that began the drag is the one that turns the view.
-		touch2Watch = currTouch;
+		// The finger that began the drag is the one that turns the view.
+		touch2Watch = Input.GetTouch(currTouch).fingerId;
 	}
 	
 	public virtual void OnTouchEnded()
@@ -37,8 +37,9 @@ public class TouchLogicV2 : MonoBehaviour {
 	
 	public virtual void OnTouchMoved()
 	{
+		if (Input.GetTouch(currTouch).fingerId != touch2Watch) return;
 		// 10 px at speed 100 and 0.02 s per frame turns 20 degrees; invertPitch flips direction.
-		yaw += Input.GetTouch(touch2Watch).deltaPosition.x * rotateSpeed * invertPitch * Time.deltaTime;
+		yaw += Input.GetTouch(currTouch).deltaPosition.x * rotateSpeed * invertPitch * Time.deltaTime;
 		// Pitch never changes here; this keeps the starting angle within ±80.
 		pitch = Mathf.Clamp(pitch, -80, 80);
 		player.eulerAngles = new Vector3(pitch, yaw, 0);
@@ -52,7 +53,7 @@ public class TouchLogicV2 : MonoBehaviour {
 	
 	public virtual void OnTouchEndedAnywhere()
 	{
-		if(currTouch == touch2Watch || Input.touches.Length <= 0 )
+		if(Input.touches.Length <= 0 || Input.GetTouch(currTouch).fingerId == touch2Watch)
 			touch2Watch = 64;
 	}
 	

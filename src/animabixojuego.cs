@@ -327,8 +327,9 @@ public class animabixojuego : MonoBehaviour {
     }
 
     /// <summary>
-    /// Splits the text after "(" on commas. Fewer than four parts throws IndexOutOfRangeException,
-    /// and a part that fails to parse becomes 0.
+    /// Splits the text after "(" on commas. Text with no "(", as when no colour is saved, gives
+    /// white; fewer than four parts throws IndexOutOfRangeException, and a part that fails to
+    /// parse becomes 0.
     /// </summary>
     Color ParseColor(string col)
     {
@@ -337,6 +338,7 @@ public class animabixojuego : MonoBehaviour {
         int lenstr;
 
         startind = mycol.IndexOf("(");
+        if (startind < 0) return Color.white;
         lenstr = (mycol.IndexOf(")")-startind-2);
         
         string mystr = mycol.Substring(startind+1, lenstr);

@@ -227,6 +227,7 @@ public class bixoprincipal : MonoBehaviour {
 		Comida = (int)ComidaF;
 		Suenio = (int)SuenioF;
 		Suciedad = (int)SuciedadF;
+		Estado = (int)EstadoFlo;
 
 
 		
@@ -660,8 +661,8 @@ public class bixoprincipal : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Reads text shaped like "RGBA(r,g,b,a)". A part that fails to parse becomes 0; a missing
-	/// bracket or too few parts leaves the remaining channels at 1.
+	/// Reads text shaped like "RGBA(r,g,b,a)". Empty or missing text gives white; a part that
+	/// fails to parse becomes 0, and too few parts leave the remaining channels at 1.
 	/// </summary>
 	Color ParseColor(string col)
 	{
@@ -675,7 +676,7 @@ public class bixoprincipal : MonoBehaviour {
 			int st = c.IndexOf("(");
 			// Cuts two characters from the end of the inner text.
 			int fin = c.IndexOf(")") - st-2;
-			if (fin < 1) fin = 0;
+			if (fin < 1) return Color.white;
 			string micol = c.Substring(st+1, fin);
 			
 			string[] cols = micol.Split(',');

@@ -294,6 +294,11 @@ void Update()
                 // Reset the damaged flag.
                 damaged = false;
 
+	if (Input.GetKeyDown(KeyCode.Escape))
+	{
+		Salir();
+	}
+
 
 }
 
@@ -318,12 +323,6 @@ void FixedUpdate()
 	if (time_atack>0)
 	time_atack=0;
 	}
-
-	if (Input.GetKeyDown(KeyCode.Escape))
-	{
-		Salir();
-	}
-
 
 	// Final is called every physics step after time ends; Guardado makes the save happen only
 	// once.

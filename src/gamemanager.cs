@@ -339,7 +339,7 @@ public class gamemanager : MonoBehaviour {
 						{
 							LimpiaPosturas();
 							GetComponent<AudioSource>().PlayOneShot(SGanada);
-							int nivel=PlayerPrefs.GetInt("Nivel");
+							int nivel=Level;
 							nivel++;
 							PlayerPrefs.SetInt("Nivel",nivel);
 							

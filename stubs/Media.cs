@@ -40,24 +40,28 @@ namespace UnityEngine
         public static int outputSampleRate { get { return 44100; } }
     }
 
-    /// <summary>One device, "Built-in Microphone", that records silence.</summary>
+    /// <summary>One device, the phone's microphone, that records silence. A null or empty name
+    /// means that device, as in the engine; another name finds no device and records nothing.</summary>
     public static class Microphone
     {
+        const string Device = "Phone microphone";
         static readonly HashSet<string> recording = new HashSet<string>();
-        public static string[] devices { get { return new[] { "Built-in Microphone" }; } }
+        public static string[] devices { get { return new[] { Device }; } }
+        static string Named(string deviceName) { return string.IsNullOrEmpty(deviceName) ? Device : deviceName; }
 
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
         {
-            recording.Add(deviceName);
-            Engine.Print("microphone: recording on " + deviceName);
+            if (Named(deviceName) != Device) { Debug.LogError("Microphone: no device named " + deviceName); return null; }
+            recording.Add(Device);
+            Engine.Print("microphone: recording on " + Device);
             return new AudioClip { name = "Microphone" };
         }
 
-        public static bool IsRecording(string deviceName) { return recording.Contains(deviceName); }
+        public static bool IsRecording(string deviceName) { return recording.Contains(Named(deviceName)); }
 
         public static void End(string deviceName)
         {
-            if (recording.Remove(deviceName)) Engine.Print("microphone: stopped " + deviceName);
+            if (recording.Remove(Named(deviceName))) Engine.Print("microphone: stopped " + Named(deviceName));
         }
     }
 

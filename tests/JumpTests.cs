@@ -35,6 +35,15 @@ namespace GameTests
         }
 
         [Fact]
+        public void WithNoSavedColoursTheLooksAreStillSetInWhite()
+        {
+            PlayerPrefs.SetInt("Forma", 2);
+            Start("Jumpgame");
+            Assert.Same(Get<animabixojuego>("Bixo").Aspectos[2], Get<SkinnedMeshRenderer>("Bixo").sharedMesh);
+            Assert.Equal(Color.white, Get<Renderer>("PieIzq").material.color);
+        }
+
+        [Fact]
         public void ItBreathesBlinksFlapsAndWatchesThePointer()
         {
             StartWithGenes();

@@ -70,6 +70,19 @@ namespace GameTests
         }
 
         [Fact]
+        public void TheSecondFingerTurnsAndZoomsAfterTheFirstLifts()
+        {
+            EnterMainRoom();
+            Vector2 at = new Vector2(500, 900);
+            Input.touches = new[] { new Touch { fingerId = 0, position = at, phase = TouchPhase.Stationary }, new Touch { fingerId = 1, position = at, phase = TouchPhase.Began } };
+            Host.Wait(0.02f);
+            Input.touches = new[] { new Touch { fingerId = 1, position = at, deltaPosition = new Vector2(10, 0), phase = TouchPhase.Moved } };
+            Host.Wait(0.02f);
+            Assert.Equal(20f, Find("Xica").transform.eulerAngles.y, 1);
+            Assert.Equal(60f, Camera.main.fieldOfView, 1);
+        }
+
+        [Fact]
         public void HairButtonsShowTheWigAfterTheirsAndSaveIt()
         {
             EnterMainRoom("press PulsaBotonPeloCorto", "press BtnPeloCorto");
@@ -142,6 +155,13 @@ namespace GameTests
                 Assert.Equal(scene, Application.loadedLevelName);
             }
             Assert.Equal(9, Count("ad: ShowInterstitial") - 1);
+        }
+
+        [Fact]
+        public void TheConnectGameLoadsWithNoAdController()
+        {
+            Start("ActionCheck", "press PulsaJuegos", "press CargaNivelConecta", "wait 1.1");
+            Assert.Equal("conectatres", Application.loadedLevelName);
         }
 
         [Fact]

@@ -87,7 +87,7 @@ namespace GameTests
             PlayerPrefs.SetInt("puntos", 1000);
             Start("juegoparejas", "wait 28.5");
             foreach (int[] pair in Pairs()) Host.Run("tap Ficha" + pair[0], "tap Ficha" + pair[1]);
-            Assert.Equal(1, PlayerPrefs.GetInt("Nivel"));
+            Assert.Equal(2, PlayerPrefs.GetInt("Nivel"));
             Assert.Equal(1000 + 100 + 150, PlayerPrefs.GetInt("puntos"));
             Assert.True(Printed("sound: SGanada on GameManager"));
             Host.Run("wait 1");

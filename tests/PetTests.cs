@@ -99,10 +99,13 @@ namespace GameTests
         public void NeedsDrainInTheTenthSecondAndADirtyPetLooksDirty()
         {
             PlayerPrefs.SetInt("Suciedad", 30);
+            PlayerPrefs.SetInt("Estado", 50);
             StartWithGenes("wait 9.9");
             Assert.Same(Pet.textLimpio, Coat);
             Host.Run("wait 1.1");
             Assert.Same(Pet.textSucio, Coat);
+            Host.Run("press GrabaEnNube");
+            Assert.Equal(49, PlayerPrefs.GetInt("Estado"));
         }
 
         [Fact]

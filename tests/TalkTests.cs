@@ -55,15 +55,15 @@ namespace GameTests
             EnterMainRoom("press PulsaBotonOjos", "press Graba", "wait 0.3");
             Assert.True(Get<AudioSource>("MusicaFondo").mute && Get<AudioSource>("Interface").mute);
             Assert.True(Find("GrabandoImg").activeSelf);
-            Assert.True(Microphone.IsRecording("Built-in Microphone"));
+            Assert.True(Microphone.IsRecording(Microphone.devices[0]));
             Assert.Equal(0.05f, Get<AudioSource>("microgameobject").volume);
             Host.Run("press Graba", "wait 3");
-            Assert.Equal(1, Count("microphone: recording on Built-in Microphone"));
+            Assert.Equal(1, Count("microphone: recording on Phone microphone"));
             Assert.Equal(1f, Get<AudioSource>("microgameobject").volume);
             Host.Run("wait 1");
             Assert.False(Find("GrabandoImg").activeSelf);
             Host.Run("wait 3");
-            Assert.False(Microphone.IsRecording("Built-in Microphone"));
+            Assert.False(Microphone.IsRecording(Microphone.devices[0]));
             Assert.True(Get<AudioSource>("MusicaFondo").mute);
             Assert.False(Get<AudioSource>("Interface").mute);
             Assert.Equal(13, Camera.main.fieldOfView);
