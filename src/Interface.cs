@@ -670,17 +670,23 @@ public class Interface : MonoBehaviour
     public void CargaNivelConecta()
     {
         if (GameObject.Find("publicidadadmob"))
+        {
             GameObject.Find("publicidadadmob").GetComponent("Menu").SendMessage("OcultaTodos");     //Ocultamos todos los banners
+        }
         GuardaDatos();
         if (GameObject.Find("publicidadadmob"))
+        {
             GameObject.Find("publicidadadmob").GetComponent("Menu").SendMessage("MuestraCompleto"); //Mostramos banner preciosa
+        }
         LoadNivel("conectatres");
     }
 
     public void PulsaNoAds()        //Si no se ve publi pues que se muestre la tienda
     {
         if (GameObject.Find("publicidadadmob"))
+        {
             GameObject.Find("publicidadadmob").GetComponent("Menu").SendMessage("OcultaTodos");     //Ocultamos todos los banners
+        }
         // The flag is saved first so the intro scene can open the shop; Salir also saves and loads
         // "intro".
         PlayerPrefs.SetInt("AbreTienda", 1);
@@ -690,7 +696,9 @@ public class Interface : MonoBehaviour
     public void PulsaCompraPx()        //Si no se ve publi pues que se muestre la tienda
     {
         if (GameObject.Find("publicidadadmob"))
+        {
             GameObject.Find("publicidadadmob").GetComponent("Menu").SendMessage("OcultaTodos");     //Ocultamos todos los banners
+        }
         PlayerPrefs.SetInt("AbreTienda", 1);
         Salir();
     }
