@@ -8,7 +8,7 @@ public class CamaraZoom : MonoBehaviour {
 	
 	
 	// Current field of view
-	private float yaw = 0.0f;
+	private float fieldOfView = 0.0f;
 	
 	// Index for storing current touch (i.e current finger on the screen)
 	private int currTouch = 0;
@@ -18,7 +18,7 @@ public class CamaraZoom : MonoBehaviour {
 	public int invertPitch = 1;
 
 	void Start(){
-		yaw = player.fov;
+		fieldOfView = player.fov;
 	}	
 
 	public virtual void OnNoTouches(){
@@ -38,10 +38,10 @@ public class CamaraZoom : MonoBehaviour {
 	// We zoom the camera if we find a moved touch
 	public virtual void OnTouchMoved () {
 		if (Input.GetTouch(currTouch).fingerId != touch2Watch) return;
-		yaw += Input.GetTouch(currTouch).deltaPosition.x * rotateSpeed * invertPitch * Time.deltaTime;
-				yaw=Mathf.Clamp(yaw,30,75);
-				player.fov=yaw;
-		Debug.Log (yaw);
+		fieldOfView += Input.GetTouch(currTouch).deltaPosition.x * rotateSpeed * invertPitch * Time.deltaTime;
+				fieldOfView=Mathf.Clamp(fieldOfView,30,75);
+				player.fov=fieldOfView;
+		Debug.Log (fieldOfView);
 	}
 	
 	// Anywhere Touch event

@@ -162,13 +162,13 @@ cual = 0;
 		/// <summary>
 		/// Animation event receiver that forwards the value to salabaile on the Interface object.
 		/// </summary>
-		public void NewEvent(int nnn)
+		public void NewEvent(int n)
 		{
-			GameObject.Find("Interface").GetComponent<salabaile>().RecibeEvento(nnn);
+			GameObject.Find("Interface").GetComponent<salabaile>().RecibeEvento(n);
 		}
-public void onSacaBola(int nnn)
+public void onSacaBola(int n)
 		{
-					GameObject.Find("Interface").GetComponent<salabaile>().RecibeEvento(nnn);
+					GameObject.Find("Interface").GetComponent<salabaile>().RecibeEvento(n);
 	
 		}
 

@@ -88,12 +88,12 @@ public class MueveZombie : MonoBehaviour
 
         GetComponent<AudioSource>().PlayOneShot(SAtaque);
         
-        Vector3 bonePosition = player.position - transform.position;
+        Vector3 direccion = player.position - transform.position;
 
         // Impulse of 80 pushing the zombie away from the player.
-        bonePosition = -bonePosition.normalized;
-        bonePosition *= 80;
-        transform.GetComponent<Rigidbody>().AddForce(bonePosition, ForceMode.Impulse);
+        direccion = -direccion.normalized;
+        direccion *= 80;
+        transform.GetComponent<Rigidbody>().AddForce(direccion, ForceMode.Impulse);
 
         // 1 point per hit plus 30 on death, e.g. ten hits of 10 give 10 + 30 = 40 points.
         GameObject.Find("unitychan").GetComponent<chanentrena>().SendMessage("RecibePuntos", 1);

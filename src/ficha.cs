@@ -64,10 +64,10 @@ public class ficha : MonoBehaviour {
 		{
 			Posgiro.Set(0,180,0,0);
 
-			Vector3 ddd=transform.position;
+			Vector3 pos=transform.position;
 			// Lowered a little so Update can lerp it back to its start height while it turns.
-			ddd.y= -0.15f;
-			transform.position=ddd;
+			pos.y= -0.15f;
+			transform.position=pos;
 
 			Girado=true;
 			Girando=true;

@@ -137,9 +137,9 @@ public class objetoinfla : MonoBehaviour {
     /// Saves at once so the count persists. There is no lower bound here; Detecta only calls this
     /// while Stock &gt; 0.
     /// </summary>
-    void Inventario(int ooo)
+    void Inventario(int cantidad)
     {
-        Stock -= ooo;
+        Stock -= cantidad;
         Info.text = Stock.ToString();
         PlayerPrefs.SetInt(Nombre, Stock);
         PlayerPrefs.Save();

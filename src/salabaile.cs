@@ -50,9 +50,9 @@ public class salabaile : MonoBehaviour {
 	/// <summary>
 	/// Each event spawns one button prefab; the int is only logged.
 	/// </summary>
-	public void RecibeEvento(int str)
+	public void RecibeEvento(int n)
 	{
-		Debug.Log (str);
+		Debug.Log (n);
 		GameObject obj = Instantiate (BotonPulsa) as GameObject;
 	}
 	// Update is called once per frame

@@ -229,9 +229,7 @@ public class tienda1 : MonoBehaviour {
 	/// </summary>
 	void CreaElementosTienda()
 	{
-		GameObject Doss = PTienda.transform.parent.gameObject;
-
-		float nal = 0.0f;
+		float bajada = 0.0f;
 		for (int l=0; l<imagenes.Length ; l++) {
 			
 			GameObject o = Instantiate (PTienda);
@@ -242,14 +240,14 @@ public class tienda1 : MonoBehaviour {
 			
 			o.transform.localScale =	PTienda.transform.localScale;
 			
-			Vector3 avi = PTienda.transform.localPosition;
-			avi.y  -= nal;
+			Vector3 posicion = PTienda.transform.localPosition;
+			posicion.y  -= bajada;
 
-			o.transform.localPosition = avi;
+			o.transform.localPosition = posicion;
 			
 			// Each row sits 144 units below the previous one. For example, row 3 is placed 432
 			// below the template.
-			nal+=144;
+			bajada+=144;
 		
 				o.transform.FindChild("Text").GetComponent<Text>().text = productos[idioma,l];
 			

@@ -22,11 +22,11 @@ public class boxeventos : MonoBehaviour
 	{
 	}
 	
-	public void onSacaBola(int nnn)
+	public void onSacaBola(int n)
 	{
 	}
 
-	public void NewEvent(int nnn)
+	public void NewEvent(int n)
 	{
 	}
 	
