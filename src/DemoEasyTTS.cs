@@ -28,7 +28,7 @@ public class DemoEasyTTS : MonoBehaviour
 	}
 	
 	public void BotonHablaPulsado(){
-		if(TraduceHabla(this.Frase.text.ToLower())==(string)null) {
+		if(TraduceHabla(this.Frase.text.ToLower())==null) {
 			Decir(this.Frase.text);
 		}
 		this.Frase.text = string.Empty;
@@ -150,7 +150,7 @@ public class DemoEasyTTS : MonoBehaviour
 	}
 	
 	public void Habla(int n){
-		if ((object)frase == null) {
+		if (frase == null) {
 			return;
 		}
 		EasyTTSUtil.StopSpeech();

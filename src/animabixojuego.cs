@@ -76,8 +76,8 @@ public class animabixojuego : MonoBehaviour {
     void LeeAdn()
     {
        
-        string gg = PlayerPrefs.GetString("ColorOjo");
-        Debug.Log(gg + " ojo...  ");
+        string col = PlayerPrefs.GetString("ColorOjo");
+        Debug.Log(col + " ojo...  ");
         ADN[Bixoactual].ColorOjo = ParseColor(PlayerPrefs.GetString("ColorOjo"));
         ADN[Bixoactual].ColorPiel = ParseColor(PlayerPrefs.GetString("ColorPiel"));
         ADN[Bixoactual].SepOjos = PlayerPrefs.GetInt("SepOjos");
@@ -306,24 +306,24 @@ public class animabixojuego : MonoBehaviour {
     {
         // The y scale swings between about 3.98 and 4.025 at 0.1 per second, roughly 0.45 s each
         // way.
-        Vector3 mipos = transform.localScale;
+        Vector3 escala = transform.localScale;
         if (InvEscala == false)
         {
-            mipos.y += .1f * Time.deltaTime;
-            if (mipos.y > 4.025f)
+            escala.y += .1f * Time.deltaTime;
+            if (escala.y > 4.025f)
             {
                 InvEscala = true;
             }
         }
         else
         {
-            mipos.y -= .1f * Time.deltaTime;
-            if (mipos.y < 3.98f)
+            escala.y -= .1f * Time.deltaTime;
+            if (escala.y < 3.98f)
             {
                 InvEscala = false;
             }
         }
-        transform.localScale = mipos;
+        transform.localScale = escala;
     }
 
     /// <summary>
@@ -333,15 +333,14 @@ public class animabixojuego : MonoBehaviour {
     /// </summary>
     Color ParseColor(string col)
     {
-        string mycol = col;
         int startind;
         int lenstr;
 
-        startind = mycol.IndexOf("(");
+        startind = col.IndexOf("(");
         if (startind < 0) return Color.white;
-        lenstr = (mycol.IndexOf(")")-startind-2);
+        lenstr = (col.IndexOf(")")-startind-2);
         
-        string mystr = mycol.Substring(startind+1, lenstr);
+        string mystr = col.Substring(startind+1, lenstr);
 
         string[] mimat = mystr.Split(","[0]);
 
@@ -352,7 +351,6 @@ public class animabixojuego : MonoBehaviour {
         float.TryParse(mimat[2], out b);
         float.TryParse(mimat[3], out a);
 
-        Color mio = new Color(r, g, b, a);
-        return mio;
+        return new Color(r, g, b, a);
     }
 }

@@ -557,9 +557,9 @@ public class bixoprincipal : MonoBehaviour {
 				Suenio = (int)SuenioF;
 				Suciedad = (int)SuciedadF;
 				
-				string hit2 =  hit.transform.gameObject.name;
-				UnityEngine.Debug.Log(hit2);
-				if (hit2 == "criatura")
+				string cual =  hit.transform.gameObject.name;
+				UnityEngine.Debug.Log(cual);
+				if (cual == "criatura")
 				{
 					if ((anim.GetBool("Panza")) && (Ronroneando == 0))
 					{
@@ -611,7 +611,6 @@ public class bixoprincipal : MonoBehaviour {
 
 				} else
 				{
-					Transform t = transform;
 					Vector3 mp = Input.mousePosition;
 					// Touches in the top fifth of the screen do not turn the head.
 					if (mp.y > (4 * Screen.height)/5) return;
@@ -619,7 +618,7 @@ public class bixoprincipal : MonoBehaviour {
 					mp.x = -mp.x + Screen.width/2;
 					mp.y = Screen.height/2 - mp.y;
 					Vector3 v = -Camera.main.WorldToViewportPoint(mp / 20f);
-					t.LookAt(v);
+					transform.LookAt(v);
 				}
 				
 			} 
@@ -631,8 +630,8 @@ public class bixoprincipal : MonoBehaviour {
 			bool IsHit = Physics.Raycast(ray, out hit, 50.0f);
 			if (IsHit) 
 			{
-				string hit2 =  hit.transform.gameObject.name;
-				if (hit2 == "Baul")
+				string cual =  hit.transform.gameObject.name;
+				if (cual == "Baul")
 				{
 					// The lid counts as closed while its x angle is above 300; any other angle
 					// snaps it back to the stored rotation.
@@ -666,18 +665,17 @@ public class bixoprincipal : MonoBehaviour {
 	/// </summary>
 	Color ParseColor(string col)
 	{
-		string c = col;
 		float red = 1f;
 		float green = 1f;
 		float blue = 1f;
 		float alpha = 1f;
 		try
 		{ 
-			int st = c.IndexOf("(");
+			int st = col.IndexOf("(");
 			// Cuts two characters from the end of the inner text.
-			int fin = c.IndexOf(")") - st-2;
+			int fin = col.IndexOf(")") - st-2;
 			if (fin < 1) return Color.white;
-			string micol = c.Substring(st+1, fin);
+			string micol = col.Substring(st+1, fin);
 			
 			string[] cols = micol.Split(',');
 			
@@ -689,9 +687,7 @@ public class bixoprincipal : MonoBehaviour {
 		catch(System.Exception) 
 		{
 		}
-		Color Col = new Color(red, green, blue, alpha);
-		
-		return Col;
+		return new Color(red, green, blue, alpha);
 	}
 	
 	/// <summary>

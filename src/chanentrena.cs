@@ -185,8 +185,7 @@ void Start()
 
 	scrfactor=Mathf.Floor(scrfactor);
 	
-	Rect eltam=new Rect(0,0,Screen.width,Screen.height);
-	FondoColor.pixelInset=eltam;
+	FondoColor.pixelInset=new Rect(0,0,Screen.width,Screen.height);
 	loading.SetActive(false);
 	
 	

@@ -59,20 +59,20 @@ public class gamemanager : MonoBehaviour {
         int cuentadeck=0;
         Shuffle(CaraFicha);
 
-        for (int nenane=1; nenane<20;nenane=nenane+2)
+        for (int numFicha=1; numFicha<20;numFicha=numFicha+2)
         {
-            string nenechari="Ficha"+nenane;
-            GameObject.Find(nenechari).transform.GetChild(0).GetComponent<Renderer>().material=CaraFicha[cuentadeck];
+            string nombreFicha="Ficha"+numFicha;
+            GameObject.Find(nombreFicha).transform.GetChild(0).GetComponent<Renderer>().material=CaraFicha[cuentadeck];
             cuentadeck++;
         }
         cuentadeck=0;
         Shuffle(CaraFicha);
 
-        for (int nenane=2; nenane<21;nenane=nenane+2)
+        for (int numFicha=2; numFicha<21;numFicha=numFicha+2)
         {
-            string nenechari="Ficha"+nenane;
+            string nombreFicha="Ficha"+numFicha;
 
-            GameObject.Find(nenechari).transform.Find("Plane").GetComponent<Renderer>().material=CaraFicha[cuentadeck];
+            GameObject.Find(nombreFicha).transform.Find("Plane").GetComponent<Renderer>().material=CaraFicha[cuentadeck];
 
             cuentadeck++;
         }
@@ -80,8 +80,7 @@ public class gamemanager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Rect rw=new Rect(0,0,Screen.width,Screen.height);
-		Fundido.GetComponent<GUITexture>().pixelInset=rw;
+		Fundido.GetComponent<GUITexture>().pixelInset=new Rect(0,0,Screen.width,Screen.height);
 		
 		if (PlayerPrefs.HasKey("puntos"))
 			Puntos = PlayerPrefs.GetInt("puntos");
@@ -93,8 +92,7 @@ public class gamemanager : MonoBehaviour {
 		else
 			Level =1;
 		
-		float scrf=Screen.width*0.75f;
-		scrfactor=scrf/320;
+		scrfactor=Screen.width*0.75f/320;
 		
 	
 		
@@ -178,14 +176,14 @@ public class gamemanager : MonoBehaviour {
 		
 		GUI.DrawTexture(new Rect(150*scrfactor,2*scrfactor,150*scrfactor,60* scrfactor),MarcadorTxt);
 		
-		string tiempo;
-				tiempo=Tiradas+" - "+PuntosPartida;
+		string resultado;
+				resultado=Tiradas+" - "+PuntosPartida;
 	
 		
 		GUI.skin.label.normal.textColor=new Color(0,0,0);
-		GUI.Label(new Rect(150*scrfactor,2*scrfactor,150*scrfactor,60* scrfactor),tiempo);
+		GUI.Label(new Rect(150*scrfactor,2*scrfactor,150*scrfactor,60* scrfactor),resultado);
 		GUI.skin.label.normal.textColor= new Color(1,1,0);
-		GUI.Label(new Rect(148*scrfactor,0,150*scrfactor,60* scrfactor),tiempo);
+		GUI.Label(new Rect(148*scrfactor,0,150*scrfactor,60* scrfactor),resultado);
 		
 		
 		int timer=(int)Time.timeSinceLevelLoad;
@@ -199,10 +197,10 @@ public class gamemanager : MonoBehaviour {
 
 	void AnimaFichasFinal()
 	{
-		for(int nenaFicha=1; nenaFicha<21;nenaFicha++)
+		for(int numFicha=1; numFicha<21;numFicha++)
 		{
-			string nenechari="Ficha"+nenaFicha;
-			GameObject ficha=GameObject.Find(nenechari);
+			string nombreFicha="Ficha"+numFicha;
+			GameObject ficha=GameObject.Find(nombreFicha);
 			if(ficha)
 				ficha.SendMessage("Finaliza",SendMessageOptions.DontRequireReceiver);
 		}
@@ -249,10 +247,9 @@ public class gamemanager : MonoBehaviour {
 		if (Input.GetMouseButtonDown(0)) {
 			
 			
-			Vector3 vector=Input.mousePosition; 
 			
 
-			Ray ray=Camera.main.ScreenPointToRay(vector);
+			Ray ray=Camera.main.ScreenPointToRay(Input.mousePosition);
 			hit=Physics.Raycast(ray,out hitInfo,20.0f);
 			
 		}

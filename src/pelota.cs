@@ -18,8 +18,7 @@ public class pelota : MonoBehaviour {
         print(other.gameObject.name);
         if (other.gameObject.name == "Pie")
         {
-            Transform t = other.gameObject.transform;
-            Vector3 direccion = t.position - transform.position;
+            Vector3 direccion = other.gameObject.transform.position - transform.position;
             // Negated so the force points from the foot toward the ball.
             direccion = -direccion.normalized * 8;
             transform.GetComponent<Rigidbody>().AddForce(direccion, ForceMode.Impulse);
@@ -30,8 +29,7 @@ public class pelota : MonoBehaviour {
         print(other.gameObject.name);
         if (other.gameObject.name == "Pie")
         {
-            Transform t = other.gameObject.transform;
-            Vector3 direccion = t.position - transform.position;
+            Vector3 direccion = other.gameObject.transform.position - transform.position;
             // A solid hit kicks much harder than a trigger touch: 40 against 8.
             direccion = -direccion.normalized*40;
             transform.GetComponent<Rigidbody>().AddForce(direccion, ForceMode.Impulse);

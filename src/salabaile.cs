@@ -53,7 +53,7 @@ public class salabaile : MonoBehaviour {
 	public void RecibeEvento(int n)
 	{
 		Debug.Log (n);
-		GameObject obj = Instantiate (BotonPulsa) as GameObject;
+		Instantiate (BotonPulsa);
 	}
 	// Update is called once per frame
 	void Update () {
