@@ -78,7 +78,7 @@ public class animabixojuego : MonoBehaviour {
        
         string col = PlayerPrefs.GetString("ColorOjo");
         Debug.Log(col + " ojo...  ");
-        ADN[Bixoactual].ColorOjo = ParseColor(PlayerPrefs.GetString("ColorOjo"));
+        ADN[Bixoactual].ColorOjo = ParseColor(col);
         ADN[Bixoactual].ColorPiel = ParseColor(PlayerPrefs.GetString("ColorPiel"));
         ADN[Bixoactual].SepOjos = PlayerPrefs.GetInt("SepOjos");
         ADN[Bixoactual].TamOjo = PlayerPrefs.GetInt("TamOjos");

@@ -158,7 +158,7 @@ public class bixoprincipal : MonoBehaviour {
 		//' -RGBA(0.000,1.000,1.000,0.980)
 		UnityEngine.Debug.Log(col + " ojo...  ");
 		
-		ADN[Bixoactual].ColorOjo = ParseColor(PlayerPrefs.GetString("ColorOjo"));
+		ADN[Bixoactual].ColorOjo = ParseColor(col);
 		ADN[Bixoactual].ColorPiel = ParseColor(PlayerPrefs.GetString("ColorPiel"));
 		ADN[Bixoactual].SepOjos = PlayerPrefs.GetInt("SepOjos");
 		ADN[Bixoactual].TamOjo = PlayerPrefs.GetInt("TamOjos");
